@@ -1,0 +1,66 @@
+using System;
+
+namespace PapiWrapper.Dp{
+
+    public class C_ADDR {
+        /// <summary>
+        /// The backing fields are public, so they can be replaced directly and bypass the
+        /// properties.
+        /// </summary>
+        public byte _api;
+        public byte _scl;
+        public byte[] _networkAddress;
+        public byte[] _macAddress;
+        public C_ADDR() {
+            // The network address starts as six zero bytes, while the MAC address starts empty;
+            // neither setter checks the length.
+            _networkAddress = new Byte[6];
+            _macAddress = new Byte[0];
+        }
+
+
+        public Byte Api{
+            get
+            {
+                Byte n = _api;
+                return (n);
+            }
+            set{
+                _api = value;
+            }
+        }
+
+        public byte Scl{
+            get
+            {
+                byte n = _scl;
+                return (n);
+            }
+            set{
+                _scl = value;
+            }
+        }
+
+        public byte[] NetworkAddress{
+            get
+            {
+                byte[] n = _networkAddress;
+                return (n);
+            }
+            set{
+                _networkAddress = value;
+            }
+        }
+
+        public byte[] MacAddress{
+            get
+            {
+                byte[] n = _macAddress;
+                return (n);
+            }
+            set{
+                _macAddress = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace PapiWrapper.Dp{
+    /// <summary>
+    /// Status is also reachable through the public field, so it can change without going through
+    /// the property.
+    /// </summary>
+    public class C_DP_ACT_PARA_BRCT_CON {
+        public ushort _status;
+
+        public ushort Status{
+            get
+            {
+                ushort n = _status;
+                return (n);
+            }
+            set{
+                _status = value;
+            }
+        }
+    }
+}

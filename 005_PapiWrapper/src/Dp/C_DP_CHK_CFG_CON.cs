@@ -1,0 +1,19 @@
+namespace PapiWrapper.Dp
+{
+	/// <summary>
+	/// Confirmation of a configuration check; its status field is public as well as exposed through
+	/// Status.
+	/// </summary>
+	public class C_DP_CHK_CFG_CON
+	{
+		public ushort _status;
+
+		#region [Getter & Setter]
+		public ushort Status
+		{
+			get { return _status; }
+			set { _status = value; }
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,61 @@
+namespace PapiWrapper.Dp{
+
+    //represents a DP.Read.req PAPI message.
+    public class C_DP_READ_REQ {
+        /// <summary>
+        /// The fields are public, so the properties are not the only way in; all four are unchecked
+        /// bytes.
+        /// </summary>
+        public byte _remAdd;
+        public byte _slotNumber;
+        public byte _index;
+        /// <summary>
+        /// One byte limits a requested read to at most 255 bytes.
+        /// </summary>
+        public byte _length;
+
+        public byte RemAdd{
+            get
+            {
+                byte n = _remAdd;
+                return (n);
+            }
+            set{
+                _remAdd = value;
+            }
+        }
+
+        public byte SlotNumber{
+            get
+            {
+                byte n = _slotNumber;
+                return (n);
+            }
+            set{
+                _slotNumber = value;
+            }
+        }
+
+        public byte Index{
+            get
+            {
+                byte n = _index;
+                return (n);
+            }
+            set{
+                _index = value;
+            }
+        }
+
+        public byte Length{
+            get
+            {
+                byte n = _length;
+                return (n);
+            }
+            set{
+                _length = value;
+            }
+        }
+    }
+}

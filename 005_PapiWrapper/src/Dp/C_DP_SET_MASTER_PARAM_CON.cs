@@ -1,0 +1,18 @@
+namespace PapiWrapper.Dp
+{
+	/// <summary>
+	/// Confirmation of a master parameter request, holding only a status word.
+	/// </summary>
+	public class C_DP_SET_MASTER_PARAM_CON
+	{
+		ushort _status;
+
+		#region [Getter & Setter]
+		public ushort Status
+		{
+			get { return _status; }
+			set { _status = value; }
+		}
+		#endregion
+	}
+}

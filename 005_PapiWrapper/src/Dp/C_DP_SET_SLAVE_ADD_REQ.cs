@@ -1,0 +1,112 @@
+namespace PapiWrapper.Dp{
+
+    //represents a DP.SetSlaveAdd.req PAPI message
+    public class C_DP_SET_SLAVE_ADD_REQ {
+        /// <summary>
+        /// Remote address of the slave whose address is being changed; _dummy has no accessor.
+        /// </summary>
+        private byte _remAdd;
+        private byte _dummy;
+        /// <summary>
+        /// Kept separately from RemSlaveData and never synced with its length; whoever builds the
+        /// message has to keep the two consistent.
+        /// </summary>
+        private ushort _remSlaveDataLen;
+        private byte _newSlaveAdd;
+        /// <summary>
+        /// The ident number is split into high and low bytes, so 0x1234 is stored as High 0x12 and
+        /// Low 0x34.
+        /// </summary>
+        private byte _identNumberHigh;
+        private byte _identNumberLow;
+        private byte _noAddChg;
+
+        /// <summary>
+        /// Starts as an empty array, never null, so an unset request carries no remote slave data.
+        /// </summary>
+        private byte[] _remSlaveData;
+
+        public C_DP_SET_SLAVE_ADD_REQ() {
+            _remSlaveData = new byte[0];
+        }
+
+        public byte RemAdd{
+            get
+            {
+                byte n = _remAdd;
+                return (n);
+            }
+            set{
+                _remAdd = value;
+            }
+        }
+
+        public ushort RemSlaveDataLen{
+            get
+            {
+                ushort n = _remSlaveDataLen;
+                return (n);
+            }
+            set{
+                _remSlaveDataLen = value;
+            }
+        }
+
+        public byte NewSlaveAdd{
+            get
+            {
+                byte n = _newSlaveAdd;
+                return (n);
+            }
+            set{
+                _newSlaveAdd = value;
+            }
+        }
+
+        public byte IdentNumberHigh{
+            get
+            {
+                byte n = _identNumberHigh;
+                return (n);
+            }
+            set{
+                _identNumberHigh = value;
+            }
+        }
+
+        public byte IdentNumberLow{
+            get
+            {
+                byte n = _identNumberLow;
+                return (n);
+            }
+            set{
+                _identNumberLow = value;
+            }
+        }
+
+        public byte NoAddChg{
+            get
+            {
+                byte n = _noAddChg;
+                return (n);
+            }
+            set{
+                _noAddChg = value;
+            }
+        }
+
+        public byte[] RemSlaveData{
+            get
+            {
+                byte[] n = _remSlaveData;
+                return (n);
+            }
+            // The array is stored by reference, and RemSlaveDataLen is not updated when it
+            // changes.
+            set{
+                _remSlaveData = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,85 @@
+namespace PapiWrapper.Dp{
+
+    //represents a DP.Write.req PAPI message
+    public class C_DP_WRITE_REQ {
+        /// <summary>
+        /// A write request whose payload Data must agree with Length; the class does not enforce
+        /// this.
+        /// </summary>
+        private byte _remAdd;
+        private byte _slotNumber;
+        private byte _index;
+        /// <summary>
+        /// A single byte, so at most 255 bytes of data can be described.
+        /// </summary>
+        private byte _length;
+
+        /// <summary>
+        /// Empty by default, so an unset request writes no bytes and is never null.
+        /// </summary>
+        private byte[] _data;
+
+        public C_DP_WRITE_REQ() {
+            _data = new byte[0];
+        }
+
+        public byte RemAdd{
+            get
+            {
+                byte n = _remAdd;
+                return (n);
+            }
+            set{
+                _remAdd = value;
+            }
+        }
+
+        public byte SlotNumber{
+            get
+            {
+                byte n = _slotNumber;
+                return (n);
+            }
+            set{
+                _slotNumber = value;
+            }
+        }
+
+        public byte Index{
+            get
+            {
+                byte n = _index;
+                return (n);
+            }
+            set{
+                _index = value;
+            }
+        }
+
+        public byte Length{
+            get
+            {
+                byte n = _length;
+                return (n);
+            }
+            set{
+                _length = value;
+            }
+        }
+
+        /// <summary>
+        /// The setter keeps the caller's array, so later changes by the caller show up here.
+        /// </summary>
+        public byte[] Data{
+            get
+            {
+                byte[] n = _data;
+                return (n);
+            }
+            set{
+                _data = value;
+            }
+        }
+
+    }
+}

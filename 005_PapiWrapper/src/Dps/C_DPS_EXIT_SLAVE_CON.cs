@@ -1,0 +1,18 @@
+namespace PapiWrapper.Dps{
+
+    //represents a DPS.ExitSlave.con PAPI message.
+    public class C_DPS_EXIT_SLAVE_CON {
+        private ushort _status;
+
+        public ushort Status{
+            get
+            {
+                ushort n = _status;
+                return (n);
+            }
+            set{
+                _status = value;
+            }
+        }
+    }
+}

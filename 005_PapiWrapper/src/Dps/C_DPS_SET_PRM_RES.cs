@@ -1,0 +1,18 @@
+namespace PapiWrapper.Dps{
+
+    //represents a DPS.SetPrm.res PAPI message
+    public class C_DPS_SET_PRM_RES {
+        private ushort _status;
+
+        public ushort Status{
+            get
+            {
+                ushort n = _status;
+                return (n);
+            }
+            set{
+                _status = value;
+            }
+        }
+    }
+}

@@ -41,9 +41,9 @@ namespace DpsDemo
 
             #region create ServiceDescriptor for InitSlave
             C_PROFI_SERVICE_DESCR serviceDescriptor = new C_PROFI_SERVICE_DESCR();
-            serviceDescriptor.Layer = (byte)Constants.C_PROFI_LAYER.PROFI_DLL_ADDITIONAL;
-            serviceDescriptor.Service = (byte)Constants.C_DPS_SERVICE.DPS_INIT_SLAVE;
-            serviceDescriptor.Primitive = (byte)Constants.C_DPS_PRIMITIVE.DPS_REQUEST;
+            serviceDescriptor.Layer = (byte)LayerIdentifier.Dps;
+            serviceDescriptor.Service = (byte)DPSService.InitSlave;
+            serviceDescriptor.Primitive = (byte)ServicePrimitive.Req;
             #region InitSlave request data
             C_DPS_INIT_SLAVE_REQ profiDpsInitSlaveReq = new C_DPS_INIT_SLAVE_REQ();
             profiDpsInitSlaveReq.SlaveAdd = (byte)5;
@@ -163,9 +163,9 @@ namespace DpsDemo
         {
             #region create ServiceDescriptor for DpsGetStatus
             C_PROFI_SERVICE_DESCR serviceDescriptor = new C_PROFI_SERVICE_DESCR();
-            serviceDescriptor.Layer = (byte)Constants.C_PROFI_LAYER.PROFI_DLL_ADDITIONAL;
-            serviceDescriptor.Service = (byte)Constants.C_DPS_SERVICE.DPS_GET_STATUS;
-            serviceDescriptor.Primitive = (byte)Constants.C_DPS_PRIMITIVE.DPS_REQUEST;
+            serviceDescriptor.Layer = (byte)LayerIdentifier.Dps;
+            serviceDescriptor.Service = (byte)DPSService.GetStatus;
+            serviceDescriptor.Primitive = (byte)ServicePrimitive.Req;
 
             // Data
             C_DPS_GET_STATUS_CON_IND profiDpsGetStatus = new C_DPS_GET_STATUS_CON_IND();
@@ -240,10 +240,10 @@ namespace DpsDemo
                         // neither branch and be ignored.
                         if(serviceRes.ServiceDescriptor.Data.GetType() == typeof(C_DPS_INIT_SLAVE_CON))
                         {
-                            if (serviceRes.ServiceDescriptor.Result == (byte)Constants.C_RESULT.POSITIVE)
+                            if (serviceRes.ServiceDescriptor.Result == (byte)ServiceResult.Pos)
                             {
                                 Console.WriteLine("Result Pos");
-                                if (((C_DPS_INIT_SLAVE_CON)serviceRes.ServiceDescriptor.Data).Status == (byte)Constants.C_DPS_STATUS.DPS_OK)
+                                if (((C_DPS_INIT_SLAVE_CON)serviceRes.ServiceDescriptor.Data).Status == (byte)DPSServiceResult.OK)
                                 {
                                     Console.WriteLine("Init Successful");
                                 }

@@ -93,9 +93,9 @@ namespace DpModule
         /// the last written DP_Act_Param_Loc request, and _nDesiredOpMode the target the
         /// confirmation handler steps toward.
         /// </summary>
-        static DPOPMode _nCurrentOpMode = DPOPMode.DP_OFFLINE;
-        static DPOPMode _nRequestedOpMode = DPOPMode.DP_OFFLINE;
-        static DPOPMode _nDesiredOpMode = DPOPMode.DP_OFFLINE;
+        static DPOPMode _nCurrentOpMode = DPOPMode.Offline;
+        static DPOPMode _nRequestedOpMode = DPOPMode.Offline;
+        static DPOPMode _nDesiredOpMode = DPOPMode.Offline;
 
         /// <summary>
         /// Fixed part of a slave para set. In every set built here, SlaveParaLen = 16 + PrmDataLen
@@ -297,13 +297,13 @@ namespace DpModule
             }   // 3. complete
 
             // 4. DP_Act_Param_Loc (operate)
-            _nDesiredOpMode = DPOPMode.DP_OPERATE;
+            _nDesiredOpMode = DPOPMode.Operate;
             // The master is taken to STOP first, not straight to OPERATE. _nDesiredOpMode must
             // already hold OPERATE here, because the confirmation handler reads it to send the
             // next step. Only the confirmation of this first step is awaited here. The later steps
             // are requested from inside DpHandleEvent and confirmed in the loop at the end of this
             // method, so the data threads may start before OPERATE is reached.
-            if (!DpActParamLocReq(DPOPMode.DP_STOP))
+            if (!DpActParamLocReq(DPOPMode.Stop))
             {
                 Global.DisplayLastError();
                 return;
@@ -492,70 +492,70 @@ namespace DpModule
             {
                 switch ((DPServiceResult)result)
                 {
-                    case DPServiceResult.DP_REMOTE_USER_ERROR:
+                    case DPServiceResult.UE:
                         dpErrorString.Append("remote user error ");
                         break;
-                    case DPServiceResult.DP_REMOTE_RESOURCE:
+                    case DPServiceResult.RR:
                         dpErrorString.Append("remote resource insufficient ");
                         break;
-                    case DPServiceResult.DP_REMOTE_SERVICE_NOT_ACTIVE:
+                    case DPServiceResult.RS:
                         dpErrorString.Append("remote service/SAP deactivated ");
                         break;
-                    case DPServiceResult.DP_REMOTE_SERVICE_NOT_ACCESSIBLE:
+                    case DPServiceResult.RA:
                         dpErrorString.Append("access of remote SAP blocked ");
                         break;
-                    case DPServiceResult.DP_NOT_OCCUR:
+                    case DPServiceResult.NA:
                         dpErrorString.Append("no reaction from remote station ");
                         break;
-                    case DPServiceResult.DP_LOCAL_CONNECTION_LOST:
+                    case DPServiceResult.DS:
                         dpErrorString.Append("local entity disconnected ");
                         break;
-                    case DPServiceResult.DP_USE_NOT_POSSIBLE:
+                    case DPServiceResult.NO:
                         dpErrorString.Append("not possible in this state ");
                         break;
-                    case DPServiceResult.DP_LOCAL_RESOURCE:
+                    case DPServiceResult.LR:
                         dpErrorString.Append("local resource not available ");
                         break;
-                    case DPServiceResult.DP_ILLEGAL_PARAMETER:
+                    case DPServiceResult.IV:
                         dpErrorString.Append("invalid parameter in request ");
                         break;
-                    case DPServiceResult.DP_TIMEOUT_EXPIRED:
+                    case DPServiceResult.TO:
                         dpErrorString.Append("timeout expired ");
                         break;
-                    case DPServiceResult.DP1S_BAD_FORMAT:
+                    case DPServiceResult.FE:
                         dpErrorString.Append("format error in request frame ");
                         break;
-                    case DPServiceResult.DP1S_FUNCTION_NOT_SUPPORTED:
+                    case DPServiceResult.NI:
                         dpErrorString.Append("function not implemented ");
                         break;
-                    case DPServiceResult.DP1S_PERMISSION_DENIED:
+                    case DPServiceResult.AD:
                         dpErrorString.Append("access denied ");
                         break;
-                    case DPServiceResult.DP1S_AREA_TOO_LARGE:
+                    case DPServiceResult.EA:
                         dpErrorString.Append("area too large ");
                         break;
-                    case DPServiceResult.DP1S_DATA_BLOCK_TOO_LARGE:
+                    case DPServiceResult.LE:
                         dpErrorString.Append("data block length exceeded ");
                         break;
-                    case DPServiceResult.DP1S_Incorrect_response_frame_format:
+                    case DPServiceResult.RE:
                         dpErrorString.Append("format error in response frame ");
                         break;
-                    case DPServiceResult.DP1S_ILLEGAL_PARAMETER:
+                    case DPServiceResult.IP:
                         dpErrorString.Append("invalid parameter ");
                         break;
-                    case DPServiceResult.DP1S_SEQUENCE_CONFLICT:
+                    case DPServiceResult.SC:
                         dpErrorString.Append("sequence conflict ");
                         break;
-                    case DPServiceResult.DP1S_SEQUENCE_ERROR:
+                    case DPServiceResult.SE:
                         dpErrorString.Append("sequence error ");
                         break;
-                    case DPServiceResult.DP1S_AREA_NOT_EXIST:
+                    case DPServiceResult.NE:
                         dpErrorString.Append("area non-existent ");
                         break;
-                    case DPServiceResult.DP1S_AREA_NOT_IN_SEQUENCE:
+                    case DPServiceResult.DI:
                         dpErrorString.Append("data incomplete ");
                         break;
-                    case DPServiceResult.DP1S_REMOTE_ACCESS_AREA_NOT_AVAILABLE:
+                    case DPServiceResult.NC:
                         dpErrorString.Append("not connected ");
                         break;
                     default:
@@ -568,115 +568,115 @@ namespace DpModule
             {
                 switch ((DPServiceResult)extension)
                 {
-                    case DPServiceResult.DP_E_DATA_ALIGNMENT:
+                    case DPServiceResult.DataAlignment:
                         dpErrorString.Append("[DATA_ALIGNMENT] ");
                         break;
-                    case DPServiceResult.DP_E_TOO_MANY_SLAVES:
+                    case DPServiceResult.TooManySlaves:
                         dpErrorString.Append("[TOO_MANY_SLAVES] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_SLAVE_ADD:
+                    case DPServiceResult.WrongSlaveAdd:
                         dpErrorString.Append("[WRONG_SLAVE_ADD] ");
                         break;
-                    case DPServiceResult.DP_E_AAM_NOT_SUPPORTED:
+                    case DPServiceResult.AAMNotSupported:
                         dpErrorString.Append("[AAM_NOT_SUPPORTED] ");
                         break;
-                    case DPServiceResult.DP_E_TOO_FEW_DIAG_ENTRIES:
+                    case DPServiceResult.TooFewDiagEntries:
                         dpErrorString.Append("[TOO_FEW_DIAG_ENTRIES] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_PRM_DATA_LEN:
+                    case DPServiceResult.WrongPrmDataLen:
                         dpErrorString.Append("[WRONG_PRM_DATA_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_CFG_DATA_LEN:
+                    case DPServiceResult.WrongCfgDataLen:
                         dpErrorString.Append("[WRONG_CFG_DATA_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_DIAG_LEN:
+                    case DPServiceResult.WrongDiagLen:
                         dpErrorString.Append("[WRONG_DIAG_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_BUS_PARA_LEN:
+                    case DPServiceResult.WrongBusParaLen:
                         dpErrorString.Append("[WRONG_BUS_PARA_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_SLAVE_PARA_LEN:
+                    case DPServiceResult.WrongSlaveParaLen:
                         dpErrorString.Append("[WRONG_SLAVE_PARA_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_IO_DATA_LEN:
+                    case DPServiceResult.WrongIODataLen:
                         dpErrorString.Append("[WRONG_IO_DATA_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_NOT_ENOUGH_MEMORY:
+                    case DPServiceResult.NotEnoughMemory:
                         dpErrorString.Append("[NOT_ENOUGH_MEMORY] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_USIF_STATE:
+                    case DPServiceResult.WrongUsifState:
                         dpErrorString.Append("[WRONG_USIF_STATE] ");
                         break;
-                    case DPServiceResult.DP_E_SLAVE_ACCESS_DENIED:
+                    case DPServiceResult.SlaveAccessDenied:
                         dpErrorString.Append("[SLAVE_ACCESS_DENIED] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_AREA_CODE:
+                    case DPServiceResult.WrongAreaCode:
                         dpErrorString.Append("[WRONG_AREA_CODE] ");
                         break;
-                    case DPServiceResult.DP_E_NOT_SUPPORTED:
+                    case DPServiceResult.NotSupported:
                         dpErrorString.Append("[NOT_SUPPORTED] ");
                         break;
-                    case DPServiceResult.DP_E_PRM_DATA_FAULT:
+                    case DPServiceResult.PrmDataFault:
                         dpErrorString.Append("[PRM_DATA_FAULT] ");
                         break;
-                    case DPServiceResult.DP_E_CFG_DATA_FAULT:
+                    case DPServiceResult.CfgDataFault:
                         dpErrorString.Append("[CFG_DATA_FAULT] ");
                         break;
-                    case DPServiceResult.DP_E_AAT_DATA_FAULT:
+                    case DPServiceResult.AATDataFault:
                         dpErrorString.Append("[AAT_DATA_FAULT] ");
                         break;
-                    case DPServiceResult.DP_E_USER_DATA_FAULT:
+                    case DPServiceResult.UserDataFault:
                         dpErrorString.Append("[USER_DATA_FAULT] ");
                         break;
-                    case DPServiceResult.DP_E_SLAVE_PARA_FAULT:
+                    case DPServiceResult.SlaveParaFault:
                         dpErrorString.Append("[SLAVE_PARA_FAULT] ");
                         break;
-                    case DPServiceResult.DP_E_AREA_NOT_ACCESSED:
+                    case DPServiceResult.AreaNotAccessed:
                         dpErrorString.Append("[AREA_NOT_ACCESSED] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_BAUDRATE:
+                    case DPServiceResult.WrongBaudrate:
                         dpErrorString.Append("[WRONG_BAUDRATE] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_BP_FLAG:
+                    case DPServiceResult.WrongBPFlag:
                         dpErrorString.Append("[WRONG_BP_FLAG] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_FDL_STATE:
+                    case DPServiceResult.WrongFDLState:
                         dpErrorString.Append("[WRONG_FDL_STATE] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_ACTIVATION:
+                    case DPServiceResult.WrongActivation:
                         dpErrorString.Append("[WRONG_ACTIVATION] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_MASTER_ADD:
+                    case DPServiceResult.WrongMasterAdd:
                         dpErrorString.Append("[WRONG_MASTER_ADD] ");
                         break;
-                    case DPServiceResult.DP_E_DPRAM_INIT_ERROR:
+                    case DPServiceResult.DPRAMInitError:
                         dpErrorString.Append("[DPRAM_INIT_ERROR] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_LEN:
+                    case DPServiceResult.WrongLen:
                         dpErrorString.Append("[WRONG_LEN] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_IDENTIFIER:
+                    case DPServiceResult.WrongIdentifier:
                         dpErrorString.Append("[WRONG_IDENTIFIER] ");
                         break;
-                    case DPServiceResult.DP_E_LOAD_BUS_PARAMETER:
+                    case DPServiceResult.LoadBusParameter:
                         dpErrorString.Append("[LOAD_BUS_PARAMETER] ");
                         break;
-                    case DPServiceResult.DP_E_ACTIVATE_SAP:
+                    case DPServiceResult.ActivateSAP:
                         dpErrorString.Append("[ACTIVATE_SAP] ");
                         break;
-                    case DPServiceResult.DP_E_WRONG_REMOTE_SERVICE:
+                    case DPServiceResult.WrongRemoteService:
                         dpErrorString.Append("[WRONG_REMOTE_SERVICE] ");
                         break;
-                    case DPServiceResult.DP_E_ILLEGAL_INDEX:
+                    case DPServiceResult.IllegalIndex:
                         dpErrorString.Append("[E_DP_ILLEGAL_INDEX]");
                         break;
-                    case DPServiceResult.DP_E_ILLEGAL_SLOT:
+                    case DPServiceResult.IllegalSlot:
                         dpErrorString.Append("[E_DP_ILLEGAL_SLOT]");
                         break;
-                    case DPServiceResult.DP_E_ILLEGAL_LENGTH:
+                    case DPServiceResult.IllegalLength:
                         dpErrorString.Append("[E_DP_ILLEGAL_LENGTH]");
                         break;
-                    case DPServiceResult.DP_E_ILLEGAL_EXTENSION:
+                    case DPServiceResult.IllegalExtention:
                         dpErrorString.Append("[E_DP_ILLEGAL_EXTENSION]");
                         break;
                     default:
@@ -1134,10 +1134,10 @@ namespace DpModule
             DpHandleEvent();
 
             // enter DP_Act_Param_Loc (STOP)
-            _nDesiredOpMode = DPOPMode.DP_STOP;
+            _nDesiredOpMode = DPOPMode.Stop;
             // _nDesiredOpMode is STOP here, so the confirmation handler stays at STOP and does not
             // step further while slaves are addressed.
-            if (!DpActParamLocReq(DPOPMode.DP_STOP))
+            if (!DpActParamLocReq(DPOPMode.Stop))
             {
                 Global.DisplayLastError();
                 return false;
@@ -1205,22 +1205,22 @@ namespace DpModule
 
                             // we got a response
                             // check service identifiers
-                            if (profiSdb.Service != (byte)DPService.DP_Slave_Diag ||
-                                profiSdb.Primitive != (byte)ServicePrimitive.CON)
+                            if (profiSdb.Service != (byte)DPService.SlaveDiag ||
+                                profiSdb.Primitive != (byte)ServicePrimitive.Con)
                             {
                                 Global.OutputString(OutputMode.OmBoth, String.Format("invalid service response at slave {0} on DP_Slave_Diag.req", slaveAdd));
                                 return false;
                             }
 
-                            // DP_LOCAL_MASTER marks the address used by this master itself. Any
-                            // status other than this or DP_OK leaves the address without a para
+                            // LS (local master) marks the address used by this master itself. Any
+                            // status other than this or OK leaves the address without a para
                             // set, and the scan moves on to the next address.
-                            if (getSlaveDiagCon.Status == (ushort)DPServiceResult.DP_LOCAL_MASTER)
+                            if (getSlaveDiagCon.Status == (ushort)DPServiceResult.LS)
                             {
                                 // DP-Master occupies this address
                                 Global.OutputString(OutputMode.OmBoth, String.Format("local DP-Master at address {0}", slaveAdd));
                             }
-                            else if (getSlaveDiagCon.Status == (ushort)DPServiceResult.DP_OK)
+                            else if (getSlaveDiagCon.Status == (ushort)DPServiceResult.OK)
                             {
                                 // DP slave found
                                 // create a template DP slave paraset
@@ -1268,8 +1268,8 @@ namespace DpModule
                                 }
 
                                 // check service identifiers
-                                if (profiSdb.Service != (byte)DPService.DP_Get_Cfg ||
-                                    profiSdb.Primitive != (byte)ServicePrimitive.CON)
+                                if (profiSdb.Service != (byte)DPService.GetCfg ||
+                                    profiSdb.Primitive != (byte)ServicePrimitive.Con)
                                 {
                                     Global.OutputString(OutputMode.OmBoth, String.Format("invalid service response at slave {0} on DP_Get_Cfg.req", slaveAdd));
                                     return false;
@@ -1414,9 +1414,9 @@ namespace DpModule
             C_DP_INIT_MASTER_REQ initMasterReq = new C_DP_INIT_MASTER_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Init_Master;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.InitMaster;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // default DP address Master
             initMasterReq.MasterDefaultAddress = Global.MasterAddr;
@@ -1442,9 +1442,9 @@ namespace DpModule
             if (Global.WriteServiceInterface(profiSdb, initMasterReq))
             {
                 // client expects to be in OFFLINE mode after requesting DP-Master start
-                _nRequestedOpMode = DPOPMode.DP_OFFLINE;
+                _nRequestedOpMode = DPOPMode.Offline;
                 // client expects to be in OFFLINE mode after requesting DP-Master start
-                _nDesiredOpMode = DPOPMode.DP_OFFLINE;
+                _nDesiredOpMode = DPOPMode.Offline;
                 return true;
             }
             return false;
@@ -1461,16 +1461,16 @@ namespace DpModule
             // unchanged.
             switch (nOpMode)
             {
-                case DPOPMode.DP_OFFLINE:
+                case DPOPMode.Offline:
                     Global.OutputString("DP_Act_Param_Loc.req (OFFLINE)");
                     break;
-                case DPOPMode.DP_STOP:
+                case DPOPMode.Stop:
                     Global.OutputString("DP_Act_Param_Loc.req (STOP)");
                     break;
-                case DPOPMode.DP_CLEAR:
+                case DPOPMode.Clear:
                     Global.OutputString("DP_Act_Param_Loc.req (CLEAR)");
                     break;
-                case DPOPMode.DP_OPERATE:
+                case DPOPMode.Operate:
                     Global.OutputString("DP_Act_Param_Loc.req (OPERATE)");
                     break;
                 default:
@@ -1482,9 +1482,9 @@ namespace DpModule
             C_DP_ACT_PARAM_REQ dpActivateParamReq = new C_DP_ACT_PARAM_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Act_Param_Loc;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.ActParamLoc;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // activate local DP (area code = 0x80)
             dpActivateParamReq.AreaCode = 0x80;
@@ -1514,9 +1514,9 @@ namespace DpModule
             C_DP_SLAVE_DIAG_REQ dpSlaveDiagReq = new C_DP_SLAVE_DIAG_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Slave_Diag;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.SlaveDiag;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // The answer is evaluated by DpSlaveDetection directly, not by DpHandleEvent.
             dpSlaveDiagReq.RemAdd = nSlaveAdd;
@@ -1536,9 +1536,9 @@ namespace DpModule
             C_DP_CHK_CFG_REQ getCfgReq = new C_DP_CHK_CFG_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Get_Cfg;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.GetCfg;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // The answer is read back in DpSlaveDetection as C_DP_GET_CFG_CON.
             getCfgReq.RemAdd = nSlaveAdd;
@@ -1558,17 +1558,17 @@ namespace DpModule
             C_PROFI_SERVICE_DESCR profiSdb = new C_PROFI_SERVICE_DESCR();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Exit_Master;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.ExitMaster;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // send Service request
             if (Global.WriteServiceInterface(profiSdb, null))
             {
                 // client expects to be OFFLINE after requesting master shutdown
-                _nRequestedOpMode = DPOPMode.DP_OFFLINE;
+                _nRequestedOpMode = DPOPMode.Offline;
                 // client expects to be OFFLINE after requesting master shutdown
-                _nDesiredOpMode = DPOPMode.DP_OFFLINE;
+                _nDesiredOpMode = DPOPMode.Offline;
                 return true;
             }
             return false;
@@ -1586,9 +1586,9 @@ namespace DpModule
             C_DP_SET_BUSPARAMETER_REQ busparameter = new C_DP_SET_BUSPARAMETER_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Set_BusParameter;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.SetBusParameter;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             busparameter = _dpBusparameter;
 
@@ -1613,9 +1613,9 @@ namespace DpModule
             C_DP_START_SEQ_REQ startSeqReq = new C_DP_START_SEQ_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_StartSequence_Loc;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.StartSeqLoc;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // In this request the master address goes into RemAdd and the slave address into
             // AreaCode.
@@ -1672,9 +1672,9 @@ namespace DpModule
                 C_DP_DOWNLOAD_REQ downloadReq = new C_DP_DOWNLOAD_REQ();
 
                 // DP-Master
-                profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-                profiSdb.Service = (byte)DPService.DP_Download_Loc;
-                profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+                profiSdb.Layer = (byte)LayerIdentifier.Dp;
+                profiSdb.Service = (byte)DPService.DownloadLoc;
+                profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
                 downloadReq.AreaCode = nSlaveAdd;
 
@@ -1736,9 +1736,9 @@ namespace DpModule
             C_DP_END_SEQ_REQ endSeqReq = new C_DP_END_SEQ_REQ();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_EndSequence_Loc;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.EndSeqLoc;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             endSeqReq.RemAdd = nMasterAdd;
 
@@ -1769,9 +1769,9 @@ namespace DpModule
             C_DP_SLAVE_PARAM_SLAVE_INFO slaveInfo = new C_DP_SLAVE_PARAM_SLAVE_INFO();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Get_Slave_Param;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.GetSlaveParam;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // we want to address the input/output process image
             getSlaveParamReq.Identifier = 0x06;
@@ -1803,8 +1803,8 @@ namespace DpModule
                 profiSdb = _profiSdb;
 
                 // check service identifiers
-                if (profiSdb.Service != (byte)DPService.DP_Get_Slave_Param ||
-                    profiSdb.Primitive != (byte)ServicePrimitive.CON)
+                if (profiSdb.Service != (byte)DPService.GetSlaveParam ||
+                    profiSdb.Primitive != (byte)ServicePrimitive.Con)
                 {
                     Global.OutputString(OutputMode.Warning, String.Format("invalid service response at slave {0} on DP_Get_Slave_Param.req", nSlaveAdd));
                     return false;
@@ -1845,7 +1845,7 @@ namespace DpModule
             StringBuilder strSlaveDiagInds = new StringBuilder();
 
             // note: return from this function with a false value to stop the Get_Slave_Diag loop assigned to the appropriate slave
-            if (profiSdb.Result != (byte)CommonResult.OK)
+            if (profiSdb.Result != (byte)ServiceResult.Pos)
             {
                 // we read some indication on slave diagnostics
                 // wich wanted to soon; so exit the loop
@@ -1973,9 +1973,9 @@ namespace DpModule
             C_PROFI_SERVICE_DESCR profiSdb = new C_PROFI_SERVICE_DESCR();
 
             // DP-Master
-            profiSdb.Layer = (byte)PapiLayer.PAPI_DP;
-            profiSdb.Service = (byte)DPService.DP_Get_Slave_Diag;
-            profiSdb.Primitive = (byte)ServicePrimitive.REQ;
+            profiSdb.Layer = (byte)LayerIdentifier.Dp;
+            profiSdb.Service = (byte)DPService.GetSlaveDiag;
+            profiSdb.Primitive = (byte)ServicePrimitive.Req;
             return Global.WriteServiceInterface(profiSdb, null);
         }
 
@@ -2063,7 +2063,7 @@ namespace DpModule
                 if (profiSdb != null)
                 {
                     // fillup the result string
-                    if ((CommonResult)profiSdb.Result == CommonResult.OK)
+                    if ((ServiceResult)profiSdb.Result == ServiceResult.Pos)
                     {
                         serviceResult.Append(".con [+]");
                     }
@@ -2074,19 +2074,19 @@ namespace DpModule
 
                     switch ((ServicePrimitive)profiSdb.Primitive)
                     {
-                        case ServicePrimitive.CON:
+                        case ServicePrimitive.Con:
                             switch (profiSdb.Service)
                             {
-                                case (byte)DPService.DP_Init_Master:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.InitMaster:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Init_Master{0}", serviceResult.ToString());
                                         // A positive DP_Init_Master resets all three mode fields
                                         // to OFFLINE, which stops any stepping left over from an
                                         // earlier run.
-                                        _nCurrentOpMode = DPOPMode.DP_OFFLINE;
-                                        _nRequestedOpMode = DPOPMode.DP_OFFLINE;
-                                        _nDesiredOpMode = DPOPMode.DP_OFFLINE;
+                                        _nCurrentOpMode = DPOPMode.Offline;
+                                        _nRequestedOpMode = DPOPMode.Offline;
+                                        _nDesiredOpMode = DPOPMode.Offline;
                                     }
                                     else
                                     {
@@ -2096,13 +2096,13 @@ namespace DpModule
                                     }
                                     Global.OutputString(tempStr);
                                     break;
-                                case (byte)DPService.DP_Exit_Master:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.ExitMaster:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Exit_Master{0}", serviceResult.ToString());
-                                        _nCurrentOpMode = DPOPMode.DP_OFFLINE;
-                                        _nRequestedOpMode = DPOPMode.DP_OFFLINE;
-                                        _nDesiredOpMode = DPOPMode.DP_OFFLINE;
+                                        _nCurrentOpMode = DPOPMode.Offline;
+                                        _nRequestedOpMode = DPOPMode.Offline;
+                                        _nDesiredOpMode = DPOPMode.Offline;
                                     }
                                     else
                                     {
@@ -2112,8 +2112,8 @@ namespace DpModule
                                     }
                                     Global.OutputString(tempStr);
                                     break;
-                                case (byte)DPService.DP_Set_BusParameter:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.SetBusParameter:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Set_Busparameter{0}", serviceResult.ToString());
                                     }
@@ -2125,8 +2125,8 @@ namespace DpModule
                                         Global.OutputString(tempStr);
                                     }
                                     break;
-                                case (byte)DPService.DP_StartSequence_Loc:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.StartSeqLoc:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_StartSequence_Loc{0}", serviceResult.ToString());
                                     }
@@ -2138,8 +2138,8 @@ namespace DpModule
                                     }
                                     Global.OutputString(tempStr);
                                     break;
-                                case (byte)DPService.DP_EndSequence_Loc:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.EndSeqLoc:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_EndSequence_Loc{0}", serviceResult.ToString());
                                     }
@@ -2151,8 +2151,8 @@ namespace DpModule
                                     }
                                     Global.OutputString(tempStr);
                                     break;
-                                case (byte)DPService.DP_Download_Loc:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.DownloadLoc:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Download_Loc{0}", serviceResult.ToString());
                                     }
@@ -2164,8 +2164,8 @@ namespace DpModule
                                     }
                                     Global.OutputString(tempStr);
                                     break;
-                                case (byte)DPService.DP_Act_Param_Loc:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.ActParamLoc:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Act_Param_Loc{0}", serviceResult.ToString());
                                         Global.OutputString(tempStr);
@@ -2188,7 +2188,7 @@ namespace DpModule
                                             // order and spacing of the DPOPMode values, and
                                             // reordering that enum changes which modes are passed
                                             // through.
-                                            if (!DpActParamLocReq(_nCurrentOpMode + (int)DPOPMode.DP_STOP))
+                                            if (!DpActParamLocReq(_nCurrentOpMode + (int)DPOPMode.Stop))
                                             {
                                                 // well handle diagnostics later
                                                 Global.DisplayLastError();
@@ -2210,8 +2210,8 @@ namespace DpModule
                                         Global.OutputString(tempStr);
                                     }
                                     break;
-                                case (byte)DPService.DP_Get_Slave_Diag:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.GetSlaveDiag:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Get_Slave_Diag{0}", serviceResult.ToString());
                                         Global.OutputString(tempStr);
@@ -2246,8 +2246,8 @@ namespace DpModule
                                         Global.OutputString(tempStr);
                                     }
                                     break;
-                                case (byte)DPService.DP_Global_Control:
-                                    if (profiSdb.Result == (byte)CommonResult.OK)
+                                case (byte)DPService.GlobalControl:
+                                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                                     {
                                         tempStr = string.Format("DP_Global_Control{0}", serviceResult.ToString());
                                     }
@@ -2265,10 +2265,10 @@ namespace DpModule
                                     break;
                             }
                             break;
-                        case ServicePrimitive.IND:
+                        case ServicePrimitive.Ind:
                             switch (profiSdb.Service)
                             {
-                                case (byte)DPService.DP_Act_Param_Loc:
+                                case (byte)DPService.ActParamLoc:
                                     if ((dpActParamInd = profiSdb.Data as C_DP_ACT_PARAM_IND) != null)
                                     {
                                         // Only area code 0x80, the local master, updates
@@ -2277,16 +2277,16 @@ namespace DpModule
                                         {
                                             switch ((DPOPMode)dpActParamInd.Activate)
                                             {
-                                                case DPOPMode.DP_OFFLINE:
+                                                case DPOPMode.Offline:
                                                     Global.OutputString("DP_Act_Param_Loc.ind [OFFLINE]");
                                                     break;
-                                                case DPOPMode.DP_STOP:
+                                                case DPOPMode.Stop:
                                                     Global.OutputString("DP_Act_Param_Loc.ind [STOP]");
                                                     break;
-                                                case DPOPMode.DP_CLEAR:
+                                                case DPOPMode.Clear:
                                                     Global.OutputString("DP_Act_Param_Loc.ind [CLEAR]");
                                                     break;
-                                                case DPOPMode.DP_OPERATE:
+                                                case DPOPMode.Operate:
                                                     Global.OutputString("DP_Act_Param_Loc.ind [OPERATE]");
                                                     break;
                                                 default:
@@ -2305,7 +2305,7 @@ namespace DpModule
                                         }
                                     }
                                     break;
-                                case (byte)DPService.DP_Get_Slave_Diag:
+                                case (byte)DPService.GetSlaveDiag:
                                     Global.OutputString("DP_Get_Slave_Diag.ind");
                                     getSlaveDiagCon = profiSdb.Data as C_DP_GET_SLAVE_DIAG_CON;
                                     if (getSlaveDiagCon != null)

@@ -1,8 +1,6 @@
 using HelperModule;
-using CalritoModule;
 using GlobalModule;
 
-using PapiWrapper.II;
 using PapiWrapper.Common;
 using PapiWrapper.Dp;
 using System.Threading;
@@ -44,8 +42,8 @@ namespace DpModule
             // constructor also fixes the handle order that DpReadServiceInterface relies on: index
             // 0 is the read event and index 1 is exit. It then subscribes to the stack event, so
             // descriptors are only captured once Instance has been read.
-            _nCurrentOpMode = DPOPMode.OFFLINE;
-            _nRequestedOpMode = DPOPMode.OFFLINE;
+            _nCurrentOpMode = DPOPMode.Offline;
+            _nRequestedOpMode = DPOPMode.Offline;
 
             // init _waitDpReadServiceHandles
             _waitDpReadServiceHandles = new WaitHandle[2] 
@@ -89,7 +87,7 @@ namespace DpModule
             }
             DpHandleEvent();
 
-            if (false == DpActParamLocReq(DPOPMode.STOP))
+            if (false == DpActParamLocReq(DPOPMode.Stop))
             {
                 Global.DisplayLastError();
                 return;
@@ -315,19 +313,19 @@ namespace DpModule
             // keeps its old value.
             switch (nOpMode)
             {
-                case DPOPMode.OFFLINE:
+                case DPOPMode.Offline:
                     Global.OutputString("DP_Act_Param_Loc.req (OFFLINE)");
                     break;
 
-                case DPOPMode.STOP:
+                case DPOPMode.Stop:
                     Global.OutputString("DP_Act_Param_Loc.req (STOP)");
                     break;
 
-                case DPOPMode.CLEAR:
+                case DPOPMode.Clear:
                     Global.OutputString("DP_Act_Param_Loc.req (CLEAR)");
                     break;
 
-                case DPOPMode.OPERATE:
+                case DPOPMode.Operate:
                     Global.OutputString("DP_Act_Param_Loc.req (OPERATE)");
                     break;
 
@@ -385,7 +383,7 @@ namespace DpModule
             {
                 // Both modes drop to OFFLINE as soon as the request is written, without waiting
                 // for its confirmation.
-                _nRequestedOpMode = _nCurrentOpMode = DPOPMode.OFFLINE;
+                _nRequestedOpMode = _nCurrentOpMode = DPOPMode.Offline;
                 return true;
             }
             return false;
@@ -482,11 +480,11 @@ namespace DpModule
                     // The text built here is appended to the service name below. It gives
                     // "DP_Init_Master.con [+]" on success, or ".con [-]" followed by the decimal
                     // status, class text and extension text on failure.
-                    if (profiSdb.Result == (byte)PAPI_RESULT_MODE.PAPI_OK)
+                    if (profiSdb.Result == (byte)ServiceResult.Pos)
                     {
                         // The primitive picks the suffix only on success; a failed result is
                         // always written as ".con [-]", even for an indication.
-                        if (ServicePrimitive.SERVICE_PRIMITIVE_IND == (ServicePrimitive)profiSdb.Primitive)
+                        if (ServicePrimitive.Ind == (ServicePrimitive)profiSdb.Primitive)
                         {
                             stb.Append(".ind");
                         }
@@ -523,70 +521,70 @@ namespace DpModule
                             // error class
                             switch ((DPServiceResult)us_ErrorClass)
                             {
-                                case DPServiceResult.ERR_DP_REMOTE_USER:
+                                case DPServiceResult.UE:
                                     stb.Append("remote user error ");
                                     break;
-                                case DPServiceResult.ERR_DP_REMOTE_RESOURCE:
+                                case DPServiceResult.RR:
                                     stb.Append("remote resource insufficient ");
                                     break;
-                                case DPServiceResult.ERR_DP_REMOTE_SERVICE:
+                                case DPServiceResult.RS:
                                     stb.Append("remote service/SAP deactivated ");
                                     break;
-                                case DPServiceResult.ERR_DP_REMOTE_ACCESS:
+                                case DPServiceResult.RA:
                                     stb.Append("access of remote SAP blocked ");
                                     break;
-                                case DPServiceResult.ERR_DP_NO_REACTION:
+                                case DPServiceResult.NA:
                                     stb.Append("no reaction from remote station ");
                                     break;
-                                case DPServiceResult.ERR_DP_LOCAL_ENTITY:
+                                case DPServiceResult.DS:
                                     stb.Append("local entity disconnected ");
                                     break;
-                                case DPServiceResult.ERR_DP_STATE_CONFLICT:
+                                case DPServiceResult.NO:
                                     stb.Append("not possible in this state ");
                                     break;
-                                case DPServiceResult.ERR_DP_RESOURCE:
+                                case DPServiceResult.LR:
                                     stb.Append("local resource not available ");
                                     break;
-                                case DPServiceResult.ERR_DP_SERVICE:
+                                case DPServiceResult.IV:
                                     stb.Append("invalid parameter in request ");
                                     break;
-                                case DPServiceResult.ERR_DP_TIMEOUT:
+                                case DPServiceResult.TO:
                                     stb.Append("timeout expired ");
                                     break;
-                                case DPServiceResult.ERR_DP_INVALID_PDU:
+                                case DPServiceResult.FE:
                                     stb.Append("format error in request frame ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_SERVICE:
+                                case DPServiceResult.NI:
                                     stb.Append("function not implemented ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_ACCESS:
+                                case DPServiceResult.AD:
                                     stb.Append("access denied ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_ADDRESS:
+                                case DPServiceResult.EA:
                                     stb.Append("area too large ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_TYPE:
+                                case DPServiceResult.LE:
                                     stb.Append("data block length exceeded ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_AMOUNT:
+                                case DPServiceResult.RE:
                                     stb.Append("format error in response frame ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_PARAMETER:
+                                case DPServiceResult.IP:
                                     stb.Append("invalid parameter ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_RANGE:
+                                case DPServiceResult.SC:
                                     stb.Append("sequence conflict ");
                                     break;
-                                case DPServiceResult.ERR_DP_INV_INDEX:
+                                case DPServiceResult.SE:
                                     stb.Append("sequence error ");
                                     break;
-                                case DPServiceResult.ERR_DP_NAY_ADDRESS:
+                                case DPServiceResult.NE:
                                     stb.Append("area non-existent ");
                                     break;
-                                case DPServiceResult.ERR_DP_INITIATE:
+                                case DPServiceResult.DI:
                                     stb.Append("data incomplete ");
                                     break;
-                                case DPServiceResult.ERR_DP_LOCAL_ERROR:
+                                case DPServiceResult.NC:
                                     stb.Append("not connected ");
                                     break;
                                 default:
@@ -601,115 +599,115 @@ namespace DpModule
                             // error extension
                             switch ((DPServiceResult)us_ErrorExtension)
                             {
-                                case DPServiceResult.ERREXT_DP_USIF_DATA_ALIGNMENT:
+                                case DPServiceResult.DataAlignment:
                                     stb.Append("[DATA_ALIGNMENT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_TOO_MANY_SLAVES:
+                                case DPServiceResult.TooManySlaves:
                                     stb.Append("[TOO_MANY_SLAVES] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_SLAVE_ADD:
+                                case DPServiceResult.WrongSlaveAdd:
                                     stb.Append("[WRONG_SLAVE_ADD] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_AAM_NOT_SUPPORTED:
+                                case DPServiceResult.AAMNotSupported:
                                     stb.Append("[AAM_NOT_SUPPORTED] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_TOO_FEW_DIAG_ENTRIES:
+                                case DPServiceResult.TooFewDiagEntries:
                                     stb.Append("[TOO_FEW_DIAG_ENTRIES] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_PRM_DATA_LEN:
+                                case DPServiceResult.WrongPrmDataLen:
                                     stb.Append("[WRONG_PRM_DATA_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_CFG_DATA_LEN:
+                                case DPServiceResult.WrongCfgDataLen:
                                     stb.Append("[WRONG_CFG_DATA_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_DIAG_LEN:
+                                case DPServiceResult.WrongDiagLen:
                                     stb.Append("[WRONG_DIAG_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_BUS_PARA_LEN:
+                                case DPServiceResult.WrongBusParaLen:
                                     stb.Append("[WRONG_BUS_PARA_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_SLAVE_PARA_LEN:
+                                case DPServiceResult.WrongSlaveParaLen:
                                     stb.Append("[WRONG_SLAVE_PARA_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_IO_DATA_LEN:
+                                case DPServiceResult.WrongIODataLen:
                                     stb.Append("[WRONG_IO_DATA_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_NOT_ENOUGH_MEMORY:
+                                case DPServiceResult.NotEnoughMemory:
                                     stb.Append("[NOT_ENOUGH_MEMORY] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_USIF_STATE:
+                                case DPServiceResult.WrongUsifState:
                                     stb.Append("[WRONG_USIF_STATE] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_SLAVE_ACCESS_DENIED:
+                                case DPServiceResult.SlaveAccessDenied:
                                     stb.Append("[SLAVE_ACCESS_DENIED] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_AREA_CODE:
+                                case DPServiceResult.WrongAreaCode:
                                     stb.Append("[WRONG_AREA_CODE] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_NOT_SUPPORTED:
+                                case DPServiceResult.NotSupported:
                                     stb.Append("[NOT_SUPPORTED] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_PRM_DATA_FAULT:
+                                case DPServiceResult.PrmDataFault:
                                     stb.Append("[PRM_DATA_FAULT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_CFG_DATA_FAULT:
+                                case DPServiceResult.CfgDataFault:
                                     stb.Append("[CFG_DATA_FAULT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_AAT_DATA_FAULT:
+                                case DPServiceResult.AATDataFault:
                                     stb.Append("[AAT_DATA_FAULT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_USER_DATA_FAULT:
+                                case DPServiceResult.UserDataFault:
                                     stb.Append("[USER_DATA_FAULT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_SLAVE_PARA_FAULT:
+                                case DPServiceResult.SlaveParaFault:
                                     stb.Append("[SLAVE_PARA_FAULT] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_AREA_NOT_ACCESSED:
+                                case DPServiceResult.AreaNotAccessed:
                                     stb.Append("[AREA_NOT_ACCESSED] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_BAUDRATE:
+                                case DPServiceResult.WrongBaudrate:
                                     stb.Append("[WRONG_BAUDRATE] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_BP_FLAG:
+                                case DPServiceResult.WrongBPFlag:
                                     stb.Append("[WRONG_BP_FLAG] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_FDL_STATE:
+                                case DPServiceResult.WrongFDLState:
                                     stb.Append("[WRONG_FDL_STATE] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_ACTIVATION:
+                                case DPServiceResult.WrongActivation:
                                     stb.Append("[WRONG_ACTIVATION] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_MASTER_ADD:
+                                case DPServiceResult.WrongMasterAdd:
                                     stb.Append("[WRONG_MASTER_ADD] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_DPRAM_INIT_ERROR:
+                                case DPServiceResult.DPRAMInitError:
                                     stb.Append("[DPRAM_INIT_ERROR] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_LEN:
+                                case DPServiceResult.WrongLen:
                                     stb.Append("[WRONG_LEN] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_IDENTIFIER:
+                                case DPServiceResult.WrongIdentifier:
                                     stb.Append("[WRONG_IDENTIFIER] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_LOAD_BUS_PARAMETER:
+                                case DPServiceResult.LoadBusParameter:
                                     stb.Append("[LOAD_BUS_PARAMETER] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_ACTIVATE_SAP:
+                                case DPServiceResult.ActivateSAP:
                                     stb.Append("[ACTIVATE_SAP] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_WRONG_REMOTE_SERVICE:
+                                case DPServiceResult.WrongRemoteService:
                                     stb.Append("[WRONG_REMOTE_SERVICE] ");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_ILLEGAL_INDEX:
+                                case DPServiceResult.IllegalIndex:
                                     stb.Append("[E_DP_ILLEGAL_INDEX]");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_ILLEGAL_SLOT:
+                                case DPServiceResult.IllegalSlot:
                                     stb.Append("[E_DP_ILLEGAL_SLOT]");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_ILLEGAL_LENGTH:
+                                case DPServiceResult.IllegalLength:
                                     stb.Append("[E_DP_ILLEGAL_LENGTH]");
                                     break;
-                                case DPServiceResult.ERREXT_DP_USIF_ILLEGAL_EXTENSION:
+                                case DPServiceResult.IllegalExtention:
                                     stb.Append("[E_DP_ILLEGAL_EXTENSION]");
                                     break;
                                 default:
@@ -727,7 +725,7 @@ namespace DpModule
                     // select the service
                     switch ((ServicePrimitive)profiSdb.Primitive)
                     {
-                        case ServicePrimitive.SERVICE_PRIMITIVE_CON:
+                        case ServicePrimitive.Con:
                             {
                                 switch (profiSdb.Service)
                                 {
@@ -742,7 +740,7 @@ namespace DpModule
                                         break;
 
                                     case SERVICE_DP_ACT_PARAM:
-                                        if (profiSdb.Result == (byte)PAPI_RESULT_MODE.PAPI_OK)
+                                        if (profiSdb.Result == (byte)ServiceResult.Pos)
                                         {
                                             // A mode counts as reached only once the stack
                                             // confirms it. _nRequestedOpMode was stored when the
@@ -756,7 +754,7 @@ namespace DpModule
                                     case SERVICE_DP_C2_INITIATE:
                                         strText = String.Format("DP_C2_Initiate{0}", stb.ToString());
                                         Global.OutputString(strText);
-                                        if (profiSdb.Result == (byte)PAPI_RESULT_MODE.PAPI_OK)
+                                        if (profiSdb.Result == (byte)ServiceResult.Pos)
                                         {
                                             C_DP_INITIATE_CON iniCon = profiSdb.Data as C_DP_INITIATE_CON;
                                             DpC2InitiateCon(iniCon);
@@ -766,7 +764,7 @@ namespace DpModule
                                     case SERVICE_DP_C2_READ:
                                         strText = String.Format("DP_C2_Read{0}", stb.ToString());
                                         Global.OutputString(strText);
-                                        if (profiSdb.Result == (byte)PAPI_RESULT_MODE.PAPI_OK)
+                                        if (profiSdb.Result == (byte)ServiceResult.Pos)
                                         {
                                             C_DP_READ_CON readCon = profiSdb.Data as C_DP_READ_CON;
                                             DpC2ReadCon(readCon);
@@ -775,7 +773,7 @@ namespace DpModule
                                     case SERVICE_DP_C2_WRITE:
                                         strText = String.Format("DP_C2_Write{0}", stb.ToString());
                                         Global.OutputString(strText);
-                                        if (profiSdb.Result == (byte)PAPI_RESULT_MODE.PAPI_OK)
+                                        if (profiSdb.Result == (byte)ServiceResult.Pos)
                                         {
                                             C_DP_WRITE_CON writeCon = profiSdb.Data as C_DP_WRITE_CON;
                                             DpC2WriteCon(writeCon);
@@ -791,7 +789,7 @@ namespace DpModule
                             }
                             break;
 
-                        case ServicePrimitive.SERVICE_PRIMITIVE_IND:
+                        case ServicePrimitive.Ind:
                             {
                                 switch (profiSdb.Service)
                                 {
@@ -918,7 +916,7 @@ namespace DpModule
         /// These fields are static but reset by the private constructor, and only the single
         /// instance uses them.
         /// </summary>
-        static DPOPMode _nCurrentOpMode = DPOPMode.OFFLINE;
-        static DPOPMode _nRequestedOpMode = DPOPMode.OFFLINE;
+        static DPOPMode _nCurrentOpMode = DPOPMode.Offline;
+        static DPOPMode _nRequestedOpMode = DPOPMode.Offline;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using PapiWrapper.Fmb;
 using PapiWrapper.Common;
+using PapiWrapper.Dp;
 using GlobalModule;
 using DpModule;
 
@@ -402,37 +403,37 @@ namespace FmbModule
             {
             // The integer is cast to FmbBaudrate without a range check; a value that matches no
             // case falls through to default.
-            case FmbBaudrate.KB_9_6:
+            case FmbBaudrate.KBaud_9_6:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_9_6;
                 break;
-            case FmbBaudrate.KB_19_2:
+            case FmbBaudrate.KBaud_19_2:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_19_2;
                 break;
-            case FmbBaudrate.KB_93_75:
+            case FmbBaudrate.KBaud_93_75:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_93_75;
                 break;
-            case FmbBaudrate.KB_187_5:
+            case FmbBaudrate.KBaud_187_5:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_187_5;
                 break;
-            case FmbBaudrate.KB_500:
+            case FmbBaudrate.KBaud_500:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_500;
                 break;
-            case FmbBaudrate.MB_1_5:
+            case FmbBaudrate.MBaud_1_5:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataMbaud_1_5;
                 break;
-            case FmbBaudrate.MB_3:
+            case FmbBaudrate.MBaud_3:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataMbaud_3;
                 break;
-            case FmbBaudrate.MB_6:
+            case FmbBaudrate.MBaud_6:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataMbaud_6;
                 break;
-            case FmbBaudrate.MB_12:
+            case FmbBaudrate.MBaud_12:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataMbaud_12;
                 break;
-            case FmbBaudrate.KB_45_45:
+            case FmbBaudrate.KBaud_45_45:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_45_45;
                 break;
-            case FmbBaudrate.KB_93_75_PF:
+            case FmbBaudrate.KBaud_93_75_PF:
                 _fmbSetBusparameter = _fmbSetBusparameterReqDataKbaud_93_75_PF;
                 break;
             // Any unknown value selects the 1.5 MBaud preset rather than failing.
@@ -444,12 +445,38 @@ namespace FmbModule
         }
 
         /// <summary>
+        /// take the bus parameters of an imported DP configuration as the FMB bus parameters;
+        /// its baud rate and station address become the demo's (values stored big-endian)
+        /// </summary>
+        /// <param name="busParaSet"></param>
+        public void FmbSetBusParaSet(C_DP_BUS_PARA_SET busParaSet)
+        {
+            _fmbSetBusparameter = new C_FMB_SET_BUSPARAMETER_REQ
+            {
+                LocAdd = busParaSet.FdlAdd,
+                Baudrate = busParaSet.BaudRate,
+                Tsl = Global.Swap16(busParaSet.Tsl),
+                MinTsdr = Global.Swap16(busParaSet.MinTsdr),
+                MaxTsdr = Global.Swap16(busParaSet.MaxTsdr),
+                Tqui = busParaSet.Tqui,
+                Tset = busParaSet.Tset,
+                Ttr = ((uint)Global.Swap16((UInt16)busParaSet.Ttr) << 16) | Global.Swap16((UInt16)(busParaSet.Ttr >> 16)),
+                G = busParaSet.G,
+                InRingDesired = 255,
+                Hsa = busParaSet.Hsa,
+                MaxRetryLimit = busParaSet.MaxRetryLimit
+            };
+            Global.Baudrate = busParaSet.BaudRate;
+            Global.MasterAddr = busParaSet.FdlAdd;
+        }
+
+        /// <summary>
         /// terminate FMB layer
         /// </summary>
         public void TerminateFmbLayer()
         {
             // Sends FMB_Exit.req. Its confirmation arrives like any other service event and is
-            // logged under ExitReqService.
+            // logged under FMBService.Exit.
             FmbExitReq();
         }
 
@@ -467,11 +494,11 @@ namespace FmbModule
             C_FMB_SET_CONFIGURATION_REQ fmbSetConfigurationReqData = new C_FMB_SET_CONFIGURATION_REQ();
 
             // fill service descriptor
-            profiSdb.Layer = (Byte)ServiceLayer.FMB;
+            profiSdb.Layer = (Byte)LayerIdentifier.Fmb;
             // Layer, Service and Primitive together identify the request; FmbHandleEvent matches
             // the answer on the same Service value with Primitive con.
-            profiSdb.Service = (Byte)PapiWrapper.Fmb.FMBService.SetConfigurationReqService;
-            profiSdb.Primitive = (Byte)ServicePrimitive.req;
+            profiSdb.Service = (Byte)PapiWrapper.Fmb.FMBService.SetConfiguration;
+            profiSdb.Primitive = (Byte)ServicePrimitive.Req;
 
             // generate configuration request telegram
             // 0xFF is default value for automatic DP supervisor activation
@@ -516,9 +543,9 @@ namespace FmbModule
             C_PROFI_SERVICE_DESCR profiSdb = new C_PROFI_SERVICE_DESCR();
 
             // fill service descriptor
-            profiSdb.Layer = (Byte)ServiceLayer.FMB;
-            profiSdb.Service = (Byte)PapiWrapper.Fmb.FMBService.SetBusparameterReqService;
-            profiSdb.Primitive = (Byte)ServicePrimitive.req;
+            profiSdb.Layer = (Byte)LayerIdentifier.Fmb;
+            profiSdb.Service = (Byte)PapiWrapper.Fmb.FMBService.SetBusParameter;
+            profiSdb.Primitive = (Byte)ServicePrimitive.Req;
 
             // configure baudrate dependent parameters
             // set master address
@@ -590,9 +617,9 @@ namespace FmbModule
             // FMB_Exit.req carries no data block, so null is passed as the request data.
             return Global.WriteServiceInterface(new C_PROFI_SERVICE_DESCR
             {
-                Layer = (Byte)ServiceLayer.FMB,
-                Service = (Byte)PapiWrapper.Fmb.FMBService.ExitReqService,
-                Primitive = (Byte)ServicePrimitive.req
+                Layer = (Byte)LayerIdentifier.Fmb,
+                Service = (Byte)PapiWrapper.Fmb.FMBService.Exit,
+                Primitive = (Byte)ServicePrimitive.Req
             }, null);
         }
 
@@ -644,13 +671,13 @@ namespace FmbModule
                     switch ((ServicePrimitive)profiSdb.Primitive)
                     {
                     // confirmation
-                    case ServicePrimitive.con:
+                    case ServicePrimitive.Con:
                         // service
                         switch ((PapiWrapper.Fmb.FMBService)profiSdb.Service)
                         {
                         // FMB_Set_Configuration.con
-                        case PapiWrapper.Fmb.FMBService.SetConfigurationReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.SetConfiguration:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 Global.OutputString("FMB_Set_Configuration.con [+]");
                             }
@@ -667,8 +694,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Validate_Master.con
-                        case PapiWrapper.Fmb.FMBService.ValidateMasterReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.ValidateMaster:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 Global.OutputString("FMB_Validate_Master.con [+]");
                             }
@@ -683,8 +710,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_GetLiveList.con
-                        case PapiWrapper.Fmb.FMBService.GetLiveListReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.GetLiveList:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 // A direct cast throws InvalidCastException on a payload of
                                 // another type; the catch below reports it.
@@ -702,8 +729,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Exit.con
-                        case PapiWrapper.Fmb.FMBService.ExitReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.Exit:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 Global.OutputString("FMB_Exit.con [+]");
                             }
@@ -721,8 +748,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Reset.con
-                        case PapiWrapper.Fmb.FMBService.ResetReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.Reset:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 Global.OutputString("FMB_Reset.con [+]");
                             }
@@ -737,8 +764,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Set_Busparameter.con
-                        case PapiWrapper.Fmb.FMBService.SetBusparameterReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.SetBusParameter:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 Global.OutputString("FMB_Set_Busparameter.con [+]");
                             }
@@ -753,8 +780,8 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Read_Busparameter.con
-                        case PapiWrapper.Fmb.FMBService.ReadBusparameterReqService:
-                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ResultType.Ok)
+                        case PapiWrapper.Fmb.FMBService.ReadBusParameter:
+                            if (profiSdb.Result == (Byte)PapiWrapper.Common.ServiceResult.Pos)
                             {
                                 pReadBusparameter = (C_FMB_READ_BUSPARAMETER_CNF)profiSdb.Data;
                                 Global.OutputString("FMB_Read_Busparameter.con [+]");
@@ -777,12 +804,12 @@ namespace FmbModule
                         }
                         break;
                     // indication
-                    case ServicePrimitive.ind:
+                    case ServicePrimitive.Ind:
                         // service
                         switch ((PapiWrapper.Fmb.FMBService)profiSdb.Service)
                         {
                         // FMB_Event.ind
-                        case PapiWrapper.Fmb.FMBService.EventIndService:
+                        case PapiWrapper.Fmb.FMBService.Fm2Event:
                             pFM2EventInd = (C_FMB_FM2_EVENT_IND)profiSdb.Data;
                             // do not display events which are posted more than once
                             if (pFM2EventInd != null)
@@ -794,19 +821,19 @@ namespace FmbModule
                                 {
                                     switch ((PapiWrapper.Common.FM2Fault)pFM2EventInd.Reason)
                                     {
-                                    case PapiWrapper.Common.FM2Fault.DupAddr:
+                                    case PapiWrapper.Common.FM2Fault.Address:
                                         Global.OutputString("FMB_Event.ind: duplicate address detected (another station uses same bus address)");
                                         break;
-                                    case PapiWrapper.Common.FM2Fault.Hardware:
+                                    case PapiWrapper.Common.FM2Fault.PHY:
                                         Global.OutputString("FMB_Event.ind: fatal error in physical layer");
                                         break;
-                                    case PapiWrapper.Common.FM2Fault.LossTok:
+                                    case PapiWrapper.Common.FM2Fault.TTO:
                                         Global.OutputString("FMB_Event.ind: timeout on bus detected, master entered token ring");
                                         break;
-                                    case PapiWrapper.Common.FM2Fault.Line:
+                                    case PapiWrapper.Common.FM2Fault.FaultSyn:
                                         Global.OutputString("FMB_Event.ind: no receiver synchronization (e.g. disturbed bus)");
                                         break;
-                                    case PapiWrapper.Common.FM2Fault.BusOff:
+                                    case PapiWrapper.Common.FM2Fault.OutOfRing:
                                         Global.OutputString("FMB_Event.ind: station out of token ring (e.g. disturbed bus)");
                                         break;
                                     default:
@@ -820,7 +847,7 @@ namespace FmbModule
                             }
                             break;
                         // FMB_Exception.ind
-                        case PapiWrapper.Fmb.FMBService.ExceptionIndService:
+                        case PapiWrapper.Fmb.FMBService.Exception:
                             pExceptionInd = (C_EXCEPTION)profiSdb.Data;
                             if (pExceptionInd != null)
                             {

@@ -419,6 +419,7 @@ namespace PapiWrapper.Dp
 		LR				=0x14,           //(dp_master_001: x001 0100)
 		NO				=0x13,           //(dp_master_001: x001 0011)
 		NA				=0x11,          //(dp_master_001: x001 0001)
+		LS				=0x10,          // local master: what DP_Slave_Diag answers at the master's own address
 		RA				=0x04,         //(dp_master_001: xxxx 0100)
 		NC				=0xCC,         //(dp_master_001: 1100 1100)
 		DI				=0xCB,         //(dp_master_001: 1100 1011)

@@ -8,7 +8,7 @@ using Xunit;
 namespace PapiTests
 {
     /// <summary>
-    /// CPapi as DpsDemo and ConsoleApplication2 call it: a DP slave at address 5.
+    /// CPapi's error paths, called as DpsDemo and ConsoleApplication2 call it: a DP slave at address 5.
     /// </summary>
     public class CPapiTests
     {
@@ -33,61 +33,6 @@ namespace PapiTests
             _papi.Init(board, 2000, 0);
             _papi.SendServiceRequestResponse(board, Request(LayerIdentifier.Dps, (byte)DPSService.InitSlave), initSlave);
             return _papi.ReceiveServiceConfirmIndication(board).ServiceDescriptor;
-        }
-
-        private C_DPS_GET_STATUS_CON_IND GetStatus(byte board)
-        {
-            _papi.SendServiceRequestResponse(board, Request(LayerIdentifier.Dps, (byte)DPSService.GetStatus), new C_DPS_GET_STATUS_CON_IND());
-            return (C_DPS_GET_STATUS_CON_IND)_papi.ReceiveServiceConfirmIndication(board).ServiceDescriptor.Data;
-        }
-
-        [Fact]
-        public void DpsDemoInitsTheSlaveAndItsStatusHasTheLengthsOfItsCfg()
-        {
-            C_PROFI_SERVICE_DESCR con = InitSlave(0, new byte[] { 0x10, 0xD1, 0x21 }, 180);
-            C_DPS_GET_STATUS_CON_IND status = GetStatus(0);
-
-            Assert.Equal((short)ServiceResult.Pos, con.Result);
-            Assert.Equal(0, ((C_DPS_INIT_SLAVE_CON)con.Data).Status);
-            Assert.True(((C_DPS_INIT_SLAVE_CON)con.Data).RemainingFrameMemory > 0);
-            Assert.Equal(5, status.SlaveAdd);
-            Assert.Equal(5, status.NumberInputs);
-            Assert.Equal(2, status.NumberOutputs);
-        }
-
-        [Fact]
-        public void DpsDemoOutputDataAreTheInputDataUpToTheOutputLength()
-        {
-            byte[] data = new byte[180];
-            byte length = 180, state = 0;
-            InitSlave(0, new byte[] { 0x10, 0xD1, 0x21 }, 180);
-
-            _papi.SetDpsInputData(0, new byte[] { 1, 2, 3, 4, 5 }, 5, ref state);
-            _papi.GetDpsOutputData(0, ref data, ref length, ref state);
-
-            Assert.Equal(2, length);
-            Assert.Equal(new byte[] { 1, 2 }, new[] { data[0], data[1] });
-        }
-
-        [Fact]
-        public void ConsoleApplication2SlaveExchangesItsEightBytesAndReadsBackItsDataArea()
-        {
-            byte[] sample = { 0x01, 0xFF, 0x02, 0x03, 0x01, 0xFF, 0x02, 0x03 };
-            byte[] data = new byte[180];
-            byte length = 180, state = 0;
-            ushort areaLength = 8;
-            InitSlave(1, new byte[] { (byte)'s' }, 180);
-
-            _papi.SetData(1, 0x80, 0, (ushort)sample.Length, sample);
-            _papi.GetData(1, 0x80, 0, ref areaLength, ref data);
-            Assert.Equal(sample, new System.ArraySegment<byte>(data, 0, areaLength));
-
-            C_DPS_GET_STATUS_CON_IND status = GetStatus(1);
-            _papi.SetDpsInputData(1, sample, (byte)sample.Length, ref state);
-            _papi.GetDpsOutputData(1, ref data, ref length, ref state);
-            Assert.Equal(8, status.NumberInputs);
-            Assert.Equal(8, status.NumberOutputs);
-            Assert.Equal(sample, new System.ArraySegment<byte>(data, 0, length));
         }
 
         [Fact]

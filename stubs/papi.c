@@ -120,7 +120,7 @@ struct board
     uint8_t bus_param[20];
     /* DP master */
     int master_initialised;
-    uint8_t mode;
+    uint8_t master_add, mode;
     struct bus_slave bus[SLAVES];
     int seq_area, seq_len;
     uint8_t seq_buf[MAX_SLAVE_PARA];
@@ -384,6 +384,7 @@ static int dp_service(struct board *b, const uint8_t *h, const uint8_t *d, uint1
     {
         reset_master(b);
         b->master_initialised = 1;
+        b->master_add = req[8];
         post_status(b, h, POS, DP_OK);
         return 0;
     }
@@ -427,7 +428,7 @@ static int dp_service(struct board *b, const uint8_t *h, const uint8_t *d, uint1
         data[2] = d[0];
         put_le16(data + 4, 6);
         data[9] = 0xFF;
-        if (d[0] == b->bus_param[0])
+        if (d[0] == b->master_add)
             put_le16(data, DP_LS);
         else if (b->bus[s].present)
         {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using PapiWrapper.Dp;
 using Xunit;
@@ -50,11 +51,45 @@ namespace PapiTests
             Global.EwhExit.Set();
             read.Join();
             basic.Join();
+            // what the output thread wrote last, slave by slave
+            DemoSession.WaitFor("DpOutputDataThread terminated");
+            foreach (DpSlaveDesc slave in (DpSlaveDesc[])typeof(DpLayer).GetField("_slaveDescr", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
+            {
+                byte[] data;
+                uint length;
+                if (slave.nNumberOutputs > 0 && Global.GetData(out data, slave.OffsetOutputs, slave.nNumberOutputs, out length))
+                {
+                    Console.WriteLine("Outputs {0}: {1}", slave.SlaveNumber, BitConverter.ToString(data));
+                }
+            }
             DpLayer.Instance.TerminateDpLayer();
             FmbLayer.Instance.TerminateFmbLayer();
             DemoSession.Call(demo, "CloseProfibusApi");
             DemoSession.Call(demo, "TerminateDpDemo");
             DemoSession.End();
+        }
+
+        [Fact]
+        public void ScannedSlavesKeepTheirOwnParaSetsAndTheMasterItsAddress()
+        {
+            File.WriteAllText("scan.txt", "2 0xB205 0x10 0xD1 0x21\n3 0x0B35 0x10 0xD1 0x21\n6 0x0815 0x13 0x23\n7 0x0816 0x21\n");
+            Environment.SetEnvironmentVariable("PAPI_STUB_BUS", Path.GetFullPath("scan.txt"));
+            string output;
+            try
+            {
+                output = DemoSession.Run("Scan", new[] { "-b1", "-m1" }, Session);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PAPI_STUB_BUS", null);
+            }
+
+            Assert.Contains("local DP-Master at address 1", output);
+            Assert.Contains("DP slave [0x0816] found at address 7 with bytes: 0 in / 2 out", output);
+            // slave 6 hands back all 4 outputs: the para set downloaded for it holds its own CFG bytes
+            Assert.Matches(@"Slave 006:\s+IN: \[00\]: 0x([0-9A-F]{2}) 0x\1 0x\1 0x\1", output);
+            // slave 7 has outputs only, and gets the counter like slave 2
+            Assert.Matches(@"Outputs 2: (\w\w)-\1\s(.*\s)*Outputs 7: \1-\1", output);
         }
 
         private static void RunOnly()

@@ -109,8 +109,10 @@ namespace PapiTests
         {
             string usage = DemoSession.Run("Usage", new[] { "-h" }, RunOnly);
             string unserved = DemoSession.Run("Unserved", new[] { "-b9" }, RunOnly);
+            string notANumber = DemoSession.Run("NotANumber", new[] { "-bx" }, RunOnly);
 
             Assert.Contains("usage: [-b<BoardNumber>] [-m<MasterAddress>] [-r<baudrate>] [binfile]", usage);
+            Assert.Contains("usage: [-b<BoardNumber>] [-m<MasterAddress>] [-r<baudrate>] [binfile]", notANumber);
             Assert.Contains("Board Number:     9", unserved);
             Assert.Contains("Initializing PROFIBUS controller failed.", unserved);
             Assert.DoesNotContain("BasicManagementThread started", unserved);

@@ -194,7 +194,7 @@ namespace DpsDemo
             {
                 // The wrapper object is created once and reused if Init is called again.
                 if (null == _papi) _papi = new CPapi();
-                _papi.Init(boardnr, readTO, 0);
+                _papi.Init(boardnr, readTO, writeTO);
                 return true;
             }
             catch (CPapiException ex)
@@ -228,7 +228,15 @@ namespace DpsDemo
             {
                 // This loop never exits by itself; the thread only ends when Main aborts it on
                 // Escape.
-                ServiceConfirmationIndication serviceRes = _papi.ReceiveServiceConfirmIndication(boardNumber);
+                ServiceConfirmationIndication serviceRes = null;
+                try
+                {
+                    serviceRes = _papi.ReceiveServiceConfirmIndication(boardNumber);
+                }
+                catch (CPapiException ex)
+                {
+                    Console.WriteLine("Papi Error: " + ex.Error + " " + ex.StackTrace);
+                }
                 if (serviceRes != null)
                 {
                     if (serviceRes.IsConInd)

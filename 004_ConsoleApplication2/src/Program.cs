@@ -223,9 +223,7 @@ namespace ConsoleApplication2
                 // CPapi is created only once and reused if Init is called again.
                 if (_papi == null)
                     _papi = new CPapi();
-                // Only the read timeout is passed on; the write timeout argument is not used and a
-                // fixed 0 is sent in its place.
-                _papi.Init(boardnr, readTO, 0);
+                _papi.Init(boardnr, readTO, writeTO);
 
                 return true;
             }
@@ -261,8 +259,16 @@ namespace ConsoleApplication2
             Console.WriteLine("Listener Thread started");
             while (true)
             {
-                // If this returns null, the loop polls again at once.
-                ServiceConfirmationIndication indication = _papi.ReceiveServiceConfirmIndication(boardNumber);
+                // If this returns null or throws, the loop polls again at once.
+                ServiceConfirmationIndication indication = null;
+                try
+                {
+                    indication = _papi.ReceiveServiceConfirmIndication(boardNumber);
+                }
+                catch (CPapiException ex)
+                {
+                    Console.WriteLine(string.Format("Papi Error: {0} {1}", ex.Error, ex.StackTrace));
+                }
                 if (indication != null)
                 {
                     if (indication.IsConInd)

@@ -66,7 +66,11 @@ namespace DpDemo
       ShowProgramInfo();
 
       // parse commandline
-      if (!ParseCommandLine(args)) return;
+      if (!ParseCommandLine(args))
+      {
+        Global.CloseLoggerAndHandlers();
+        return;
+      }
 
       // init FMB layer
       InitFmbLayer();
@@ -91,6 +95,7 @@ namespace DpDemo
           Global.OutputString("Import DP configuration parameters failed.");
           DpLayer.Instance.TerminateDpLayer();
           FmbLayer.Instance.TerminateFmbLayer();
+          CloseProfibusApi();
           TerminateDpDemo();
           return;
         }
@@ -168,20 +173,22 @@ namespace DpDemo
       if (argc > 4)
       {
         ShowCommandLineUsage(args[0]);
+        return false;
       }
 
+      byte number;
       for (int i = 0; i < argc; i++)
       {
-        if (args[i].StartsWith("-b"))
+        // A board number or master address that is not a number from 0 to 255 (for example -b300)
+        // falls through to the usage below.
+        if (args[i].StartsWith("-b") && Byte.TryParse(args[i].Remove(0, 2), out number))
         {
-          // Convert.ToByte throws for non-numeric text or values above 255 (for example -b300),
-          // and nothing here catches it.
-          Global.BoardNumber = Convert.ToByte(args[i].Remove(0, 2));
+          Global.BoardNumber = number;
         }
         // master address
-        else if (args[i].StartsWith("-m"))
+        else if (args[i].StartsWith("-m") && Byte.TryParse(args[i].Remove(0, 2), out number))
         {
-          Global.MasterAddr = Convert.ToByte(args[i].Remove(0, 2));
+          Global.MasterAddr = number;
         }
         // baudrate:   9.6 kBaud
         else if (args[i] == "-r0")

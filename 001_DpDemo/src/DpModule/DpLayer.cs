@@ -379,9 +379,10 @@ namespace DpModule
                 }
 
                 Global.OutputString(string.Format("- preconfigured DP slave [0x{0:X4}] address {1} with bytes: {2} in / {3} out", Global.Swap16(slaveParaSet.PrmData.IdentNumber), nSlaveAdd, _slaveDescr[nSlaveAdd].nNumberInputs, _slaveDescr[nSlaveAdd].nNumberOutputs));
+                return true;
             }
 
-            return true;
+            return false;
         }
 
         public void DpUpdateSetSlaveParaSet(Dictionary<byte, C_DP_SLAVE_PARA_SET> dpSlaveParaSets)
@@ -721,7 +722,7 @@ namespace DpModule
             // The slave list is taken once when the thread starts, so para sets added later are
             // not written.
             activeSlaves = (from slaveActive in _slaveDescr
-                            where slaveActive.SlaveParaSet != null && slaveActive.nNumberInputs > 0
+                            where slaveActive.SlaveParaSet != null && slaveActive.nNumberOutputs > 0
                             select slaveActive).ToArray<DpSlaveDesc>();
 
             nActiveSlaves = Convert.ToByte(activeSlaves.Length);
@@ -1223,8 +1224,25 @@ namespace DpModule
                             else if (getSlaveDiagCon.Status == (ushort)DPServiceResult.OK)
                             {
                                 // DP slave found
-                                // create a template DP slave paraset
-                                _slaveParaSets[slaveAdd] = _dpSlaveParaSetTemplate;
+                                // create a DP slave paraset of its own from the template
+                                _slaveParaSets[slaveAdd] = new C_DP_SLAVE_PARA_SET
+                                {
+                                    SlFlag = _dpSlaveParaSetTemplate.SlFlag,
+                                    SlaveType = _dpSlaveParaSetTemplate.SlaveType,
+                                    PrmData = new C_DP_PRM_DATA
+                                    {
+                                        PrmDataLen = _dpSlaveParaSetTemplate.PrmData.PrmDataLen,
+                                        StationStatus = _dpSlaveParaSetTemplate.PrmData.StationStatus,
+                                        WdFact1 = _dpSlaveParaSetTemplate.PrmData.WdFact1,
+                                        WdFact2 = _dpSlaveParaSetTemplate.PrmData.WdFact2,
+                                        MinTsdr = _dpSlaveParaSetTemplate.PrmData.MinTsdr,
+                                        GroupIdent = _dpSlaveParaSetTemplate.PrmData.GroupIdent,
+                                        UserPrmData = _dpSlaveParaSetTemplate.PrmData.UserPrmData
+                                    },
+                                    CfgData = new C_DP_CFG_DATA { CfgDataLen = _dpSlaveParaSetTemplate.CfgData.CfgDataLen },
+                                    AATData = _dpSlaveParaSetTemplate.AATData,
+                                    UserData = _dpSlaveParaSetTemplate.UserData
+                                };
 
                                 dpSlaveParaSet = _slaveParaSets[slaveAdd];
                                 dpPrmData = dpSlaveParaSet.PrmData;
@@ -1420,8 +1438,6 @@ namespace DpModule
 
             // default DP address Master
             initMasterReq.MasterDefaultAddress = Global.MasterAddr;
-            // DP address master for Master-Master Comm
-            initMasterReq.MasterDefaultAddress = 0;
             // DP Master2 does not exist
             initMasterReq.MasterClass2 = 0;
             // to be set in: DP_Set_Busparameter
@@ -2038,9 +2054,10 @@ namespace DpModule
         /// </summary>
         void DpHandleEvent()
         {
-            lock (_profiSdb)
+            C_PROFI_SERVICE_DESCR profiSdb = _profiSdb;
+            lock (profiSdb)
             {
-                DpHandleEvent(_profiSdb);
+                DpHandleEvent(profiSdb);
             }
         }
 

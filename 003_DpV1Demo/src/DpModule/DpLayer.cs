@@ -452,10 +452,13 @@ namespace DpModule
         void DpHandleEvent()
         {
             // This handles the descriptor last stored by DPServiceConIndReceived, holding a lock
-            // on that object while doing so.
-            lock (_profiSdb)
+            // on that object while doing so. The read thread reads the next one only after it is
+            // taken here.
+            C_PROFI_SERVICE_DESCR profiSdb = _profiSdb;
+            Global.CanReadServiceInterface = true;
+            lock (profiSdb)
             {
-                DpHandleEvent(_profiSdb);
+                DpHandleEvent(profiSdb);
             }
         }
         /// <summary>
@@ -828,9 +831,9 @@ namespace DpModule
         }
 
         /// <summary>
-        /// This runs on the thread that raises Global.DPServiceConIndReceived. Only the latest
-        /// descriptor is kept, so a second one arriving before DpManagementThread handles the first
-        /// replaces it. The read event then wakes DpReadServiceInterface.
+        /// This runs on the thread that raises Global.DPServiceConIndReceived, which reads no
+        /// further descriptor before DpManagementThread has taken this one. The read event then
+        /// wakes DpReadServiceInterface.
         /// </summary>
         private void DPServiceConIndReceived(object sender, EventArgs<C_PROFI_SERVICE_DESCR> e)
         {

@@ -108,7 +108,8 @@ namespace DpV1Demo
         public void Run(string[] args)
         {
             // InitDpV1Demo sets the default baud rate before ParseCommandLine runs, so a -r option
-            // overrides it. If either step fails, nothing below runs.
+            // overrides it. If InitDpV1Demo fails, nothing below runs; if ParseCommandLine fails,
+            // only TerminateDpV1Demo does.
             if (InitDpV1Demo())
             {
                 // parse the command line arguments 
@@ -202,6 +203,11 @@ namespace DpV1Demo
                     //
                     TerminateDpV1Demo();
                 }
+                else
+                {
+                    // close the logger and error handler
+                    TerminateDpV1Demo();
+                }
             }
             return;
         }
@@ -216,25 +222,26 @@ namespace DpV1Demo
         {
             int argc = args.Length;            
 
-            // More than four arguments only prints the usage; parsing still continues and the
-            // result can still be true.
+            // More than four arguments only prints the usage.
             if (argc > 4)
             {
                 ShowCommandLineUsage(args[0]);
+                return false;
             }
 
+            byte number;
             for (int i = 0; i < argc; i++)
             {
-                // Any argument beginning with -b or -m is taken as board or master, and the rest
-                // of it must parse as a byte. An empty or non-numeric rest throws FormatException,
-                // and a value above 255 throws OverflowException; neither is caught here.
-                if (args[i].StartsWith("-b"))
+                // Any argument beginning with -b or -m is taken as board or master when the rest
+                // of it parses as a byte. An empty or non-numeric rest, or a value above 255,
+                // falls through to the usage below.
+                if (args[i].StartsWith("-b") && Byte.TryParse(args[i].Remove(0, 2), out number))
                 {
-                    GlobalModule.Global.BoardNumber = Convert.ToByte(args[i].Remove(0, 2));
+                    GlobalModule.Global.BoardNumber = number;
                 }
-                else if (args[i].StartsWith("-m"))
+                else if (args[i].StartsWith("-m") && Byte.TryParse(args[i].Remove(0, 2), out number))
                 {
-                    GlobalModule.Global.MasterAddr = Convert.ToByte(args[i].Remove(0, 2));
+                    GlobalModule.Global.MasterAddr = number;
                 }
                 else if (args[i] == "-r0")
                 {
@@ -568,6 +575,8 @@ namespace DpV1Demo
             GlobalModule.Global.OutputSetThreadIdString("RDSRV");
             GlobalModule.Global.OutputString("ReadServiceInterfaceThread started");
 
+            GlobalModule.Global.CanReadServiceInterface = true;
+
             // The loop ends either through bStopped, checked every 10 ms at most, or through
             // EwhExit, index 1.
             while (!bStopped)
@@ -582,8 +591,12 @@ namespace DpV1Demo
                 {
                     // Index 0 is EwhRead. A 10 ms timeout sets EwhRead, so the next WaitAny
                     // returns 0 at once and ReadServiceInterface runs even when no service was
-                    // signalled. The interface is thus polled roughly every 10 ms.
-                    GlobalModule.Global.ReadServiceInterface();
+                    // signalled. The interface is thus polled roughly every 10 ms, while the layer
+                    // that got the last confirmation or indication has taken it.
+                    if (GlobalModule.Global.CanReadServiceInterface)
+                    {
+                        GlobalModule.Global.ReadServiceInterface();
+                    }
                 }
                 // termination event received?
                 else if (idx == 1)

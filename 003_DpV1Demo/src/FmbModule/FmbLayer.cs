@@ -631,13 +631,15 @@ namespace FmbModule
         {
             // enter criticial section
             C_PROFI_SERVICE_DESCR lockObject = _profiSdb;
+            // the read thread reads the next event only after this one is taken
+            Global.CanReadServiceInterface = true;
             // Locks on the descriptor instance that is current on entry. Monitor.Exit in finally
             // releases the lock even if handling throws.
             Monitor.Enter(lockObject);
             try
             {
                 // get FMB service interface event
-                FmbHandleEvent(_profiSdb);
+                FmbHandleEvent(lockObject);
             }
             finally
             {
@@ -895,8 +897,8 @@ namespace FmbModule
         private void FMBServiceConIndReceived(object sender, EventArgs<C_PROFI_SERVICE_DESCR> e)
         {
             // Stores the descriptor before signalling, so the reading thread sees it when
-            // EwhFmbRead wakes it. Only the latest descriptor is kept; one that has not been
-            // handled yet is replaced.
+            // EwhFmbRead wakes it. No further descriptor is read before FmbHandleEvent takes this
+            // one.
             _profiSdb = e.Object;
             // signal event to main read thread
             Global.EwhFmbRead.Set();

@@ -71,8 +71,8 @@ namespace GlobalModule
         public static int Baudrate { get; set; }
 
         /// <summary>
-        /// Cleared when a confirmation or indication is handed to the DP layer, set again by the
-        /// DP layer once it has taken it; DpDemo's read thread reads only while it is set.
+        /// Cleared when a confirmation or indication is handed to the DP or FMB layer, set again by
+        /// that layer once it has taken it; the demos' read threads read only while it is set.
         /// </summary>
         public static bool CanReadServiceInterface
         {
@@ -218,8 +218,6 @@ namespace GlobalModule
             EventHandler<EventArgs<C_PROFI_SERVICE_DESCR>> handler;
             if (conInd.ServiceDescriptor.Layer == (byte)LayerIdentifier.Dp)
             {
-                // the DP layer sets it again once it has taken this one
-                CanReadServiceInterface = false;
                 handler = DPServiceConIndReceived;
             }
             else
@@ -228,6 +226,8 @@ namespace GlobalModule
             }
             if (handler != null)
             {
+                // the layer sets it again once it has taken this one
+                CanReadServiceInterface = false;
                 handler(Instance, e);
             }
             return true;

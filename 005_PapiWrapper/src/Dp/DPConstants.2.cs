@@ -29,7 +29,7 @@ namespace PapiWrapper.Dp
         ActParam		=0x6C,
         GetMasterDiag	=0x6D,
         ActParaBrct		=0x6F,
-        GlobalControl	=0x0E,
+        GlobalControl	=0x6E,
         DataTransfer	=0xC3,
         // master states
         InitMaster		=0xC1,

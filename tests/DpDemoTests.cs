@@ -53,6 +53,7 @@ namespace PapiTests
             basic.Join();
             // what the output thread wrote last, slave by slave
             DemoSession.WaitFor("DpOutputDataThread terminated");
+            DemoSession.WaitFor("DpInputDataThread terminated");
             foreach (DpSlaveDesc slave in (DpSlaveDesc[])typeof(DpLayer).GetField("_slaveDescr", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
             {
                 byte[] data;

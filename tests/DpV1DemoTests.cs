@@ -38,6 +38,8 @@ namespace PapiTests
             Global.EwhExit.Set();
             read.Join();
             basic.Join();
+            // the FMB thread starts the DP thread and does not join it
+            DemoSession.WaitFor("DpManagementThread terminated");
             DpLayer.Instance.TerminateDpLayer();
             FmbLayer.Instance.TerminateFmbLayer();
             DemoSession.Call(demo, "CloseProfibusApi");

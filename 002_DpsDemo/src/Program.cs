@@ -46,23 +46,22 @@ namespace DpsDemo
             serviceDescriptor.Primitive = (byte)ServicePrimitive.Req;
             #region InitSlave request data
             C_DPS_INIT_SLAVE_REQ profiDpsInitSlaveReq = new C_DPS_INIT_SLAVE_REQ();
-            profiDpsInitSlaveReq.SlaveAdd = (byte)5;
-            profiDpsInitSlaveReq.MinTsdr = (byte)11; //default for 980, own measurement
-            profiDpsInitSlaveReq.AutoCfgResponse = (byte)255;
-            profiDpsInitSlaveReq.AutoPrmResponse = (byte)255;
-            profiDpsInitSlaveReq.AutoStartupInputs = (byte)255;
-            profiDpsInitSlaveReq.SyncModeSupported = (byte)255;
-            profiDpsInitSlaveReq.FreezeModeSupported = (byte)255;
-            profiDpsInitSlaveReq.SetSlaveAddSupported = (byte)255;
-            // These limits come from Global and must fit in a byte; 180, 32, 3, 32 and 28 all do.
-            profiDpsInitSlaveReq.MaxInputDataLen = (byte)Global.DPS_DEFAULT_INPUT_LEN;
-            profiDpsInitSlaveReq.MaxOutputDataLen = (byte)Global.DPS_DEFAULT_OUTPUT_LEN;
-            profiDpsInitSlaveReq.MaxCfgDataLen = (byte)Global.DPS_DEFAULT_CFG_DATA_LEN;
-            profiDpsInitSlaveReq.MaxUsrPrmDataLen = (byte)Global.DPS_DEFAULT_USR_PRM_DATA_LEN;
-            profiDpsInitSlaveReq.MaxExtDiagDataLen = (byte)Global.DPS_DEFAULT_EXT_DIAG_DATA_LEN;
-            profiDpsInitSlaveReq.MaxAddressDataLen = (byte)Global.DPS_DEFAULT_ADDRESS_DATA_LEN;
+            profiDpsInitSlaveReq.SlaveAdd = 5;
+            profiDpsInitSlaveReq.MinTsdr = 11; //default for 980, own measurement
+            profiDpsInitSlaveReq.AutoCfgResponse = 255;
+            profiDpsInitSlaveReq.AutoPrmResponse = 255;
+            profiDpsInitSlaveReq.AutoStartupInputs = 255;
+            profiDpsInitSlaveReq.SyncModeSupported = 255;
+            profiDpsInitSlaveReq.FreezeModeSupported = 255;
+            profiDpsInitSlaveReq.SetSlaveAddSupported = 255;
+            profiDpsInitSlaveReq.MaxInputDataLen = Global.DPS_DEFAULT_INPUT_LEN;
+            profiDpsInitSlaveReq.MaxOutputDataLen = Global.DPS_DEFAULT_OUTPUT_LEN;
+            profiDpsInitSlaveReq.MaxCfgDataLen = Global.DPS_DEFAULT_CFG_DATA_LEN;
+            profiDpsInitSlaveReq.MaxUsrPrmDataLen = Global.DPS_DEFAULT_USR_PRM_DATA_LEN;
+            profiDpsInitSlaveReq.MaxExtDiagDataLen = Global.DPS_DEFAULT_EXT_DIAG_DATA_LEN;
+            profiDpsInitSlaveReq.MaxAddressDataLen = Global.DPS_DEFAULT_ADDRESS_DATA_LEN;
             profiDpsInitSlaveReq.IdentNumber = 0xB35;
-            profiDpsInitSlaveReq.UserWatchdogTimeout = (ushort)0;
+            profiDpsInitSlaveReq.UserWatchdogTimeout = 0;
             // All four reserved bytes are set explicitly to zero before sending.
             profiDpsInitSlaveReq.Reserved[0] = 0;
             profiDpsInitSlaveReq.Reserved[1] = 0;
@@ -71,7 +70,7 @@ namespace DpsDemo
             // Derived from the array so the length always matches CfgData; with the default block
             // it is 3.
             profiDpsInitSlaveReq.CfgDataLen = (byte)Global.DPS_DEFAULT_CFG_DATA.Length;
-            profiDpsInitSlaveReq.EnhancedInitDataLen = (byte)0;
+            profiDpsInitSlaveReq.EnhancedInitDataLen = 0;
             profiDpsInitSlaveReq.CfgData = Global.DPS_DEFAULT_CFG_DATA;
             #endregion
 
@@ -95,7 +94,7 @@ namespace DpsDemo
             byte[] byByte = new byte[byLen];
 
             byte[] inputtest = new byte[] { 1, 2, 3, 4, 5 };
-            byte byState = (byte)0;
+            byte byState = 0;
 
             bool ende = true;
             while (ende)
@@ -129,7 +128,7 @@ namespace DpsDemo
                         // they are reset here, or the next read would use the length and state
                         // left by the previous one.
                         byLen = Global.DPS_DEFAULT_INPUT_LEN;
-                        byState = (byte)0;
+                        byState = 0;
                         _papi.GetDpsOutputData(boardNumber, ref byByte, ref byLen, ref byState);
                         Console.WriteLine("InputData: " + byState.ToString());
                         // The loop stops at whichever is smaller, the reported length or the

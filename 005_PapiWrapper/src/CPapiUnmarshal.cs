@@ -18,7 +18,7 @@ namespace PapiWrapper
             }
             IntPtr PtrTarget = new IntPtr(buffer);
 
-            Marshal.Copy(mBuffer, 0, PtrTarget, (int)length);
+            Marshal.Copy(mBuffer, 0, PtrTarget, length);
         }
 
         public unsafe static void SetByteArray(byte[] mBuffer, byte* buffer)

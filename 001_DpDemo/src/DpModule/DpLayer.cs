@@ -36,20 +36,20 @@ namespace DpModule
         /// <summary>
         /// see Profibus DP Specification PNO2.032
         /// </summary>
-        const byte DpIdentifierConsistency = (byte)0x80;
-        const byte DpIdentifierLen = (byte)0x40;
-        const byte DpIdentifierIOSpecial = (byte)0x00;
-        const byte DpIdentifierIOInp = (byte)0x10;
-        const byte DpIdentifierIOOutp = (byte)0x20;
-        const byte DpIdentifierIOInpOutp = (byte)0x30;
-        const byte DpIdentifierIO = (byte)0x30;
-        const byte DpIdentifierDataLen = (byte)0x0F;
-        const byte DpIdentifierSpecLen = (byte)0x3F;
-        const byte DpIdentifierFreePlace = (byte)0x00;
-        const byte DpIdentifierInpLen = (byte)0x40;
-        const byte DpIdentifierOutpLen = (byte)0x80;
-        const byte DpIdentifierInpOutpLen = (byte)0xC0;
-        const byte DpIdentifierSpecial = (byte)0xC0;
+        const byte DpIdentifierConsistency = 0x80;
+        const byte DpIdentifierLen = 0x40;
+        const byte DpIdentifierIOSpecial = 0x00;
+        const byte DpIdentifierIOInp = 0x10;
+        const byte DpIdentifierIOOutp = 0x20;
+        const byte DpIdentifierIOInpOutp = 0x30;
+        const byte DpIdentifierIO = 0x30;
+        const byte DpIdentifierDataLen = 0x0F;
+        const byte DpIdentifierSpecLen = 0x3F;
+        const byte DpIdentifierFreePlace = 0x00;
+        const byte DpIdentifierInpLen = 0x40;
+        const byte DpIdentifierOutpLen = 0x80;
+        const byte DpIdentifierInpOutpLen = 0xC0;
+        const byte DpIdentifierSpecial = 0xC0;
         #endregion
 
         #region Declarations
@@ -712,7 +712,7 @@ namespace DpModule
 
             byte[] pData = new byte[244];
 
-            uint waitEvent = (uint)WaitHandle.WaitTimeout;
+            uint waitEvent = WaitHandle.WaitTimeout;
 
             DpSlaveDesc[] activeSlaves;
 
@@ -840,7 +840,7 @@ namespace DpModule
             byte[] pData = null;
 
 
-            uint waitEvent = (uint)WaitHandle.WaitTimeout;
+            uint waitEvent = WaitHandle.WaitTimeout;
             DpSlaveDesc[] activeSlaves;
 
             Global.OutputSetThreadIdString("   IN");

@@ -257,8 +257,8 @@ namespace DpModule
             profiServiceDescr.Primitive = SERVICE_PRIMITIVE_REQ;
 
             // configure C_DP_ABORT_REQ
-            abortReq.Subnet = (byte)0;
-            abortReq.Reason = (byte)0;
+            abortReq.Subnet = 0;
+            abortReq.Reason = 0;
 
             return Global.WriteServiceInterface(profiServiceDescr, abortReq);
         }
@@ -516,8 +516,8 @@ namespace DpModule
                         // extension. The extension is masked but not shifted, so it is compared
                         // with DPServiceResult values in their high-byte form. For example, 0x0312
                         // gives class 0x0012 and extension 0x0300.
-                        us_ErrorClass = (UInt16)((UInt16)(us_ErrorCode) & (UInt16)(ERROR_CLASS_MASK));
-                        us_ErrorExtension = (UInt16)((UInt16)(us_ErrorCode) & (UInt16)(ERROR_EXTENSION_MASK));
+                        us_ErrorClass = (UInt16)(us_ErrorCode & ERROR_CLASS_MASK);
+                        us_ErrorExtension = (UInt16)(us_ErrorCode & ERROR_EXTENSION_MASK);
 
                         if (us_ErrorClass > 0)
                         {

@@ -34,7 +34,7 @@ namespace PapiWrapper.Common
         public const ushort EFmsOther = (0x0800);
         public const ushort EFmsVFDStateOther = (0x0100);
         public const ushort EFm7Other = (0x0700);
-        public const UInt32 ProfiErrorFlag = ((uint)0xE0000000);
+        public const UInt32 ProfiErrorFlag = (0xE0000000);
         public const ushort EFmbOther = (0x0700);
 
         public const byte MaxErrorDescrLength = 34;

@@ -81,7 +81,7 @@ namespace PapiWrapper.Dp
                             // A special identifier with no I/O only skips its
                             // manufacturer-specific bytes. A low nibble of 0 or 0x0F means none.
                             case 0x00:
-                                if( (cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK) ) { dummy = (int)cfgData[i] & LENGTH_MASK; } else { dummy = 0; }
+                                if( (cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK) ) { dummy = cfgData[i] & LENGTH_MASK; } else { dummy = 0; }
                                 i      = i + dummy + 0x01;
                                 nIndex = nIndex + dummy + 0x01;
                                 break;
@@ -95,7 +95,7 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = (int)cfgData[i] & LENGTH_MASK;
+                                    dummy = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {
@@ -111,7 +111,7 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = (int)cfgData[i] & LENGTH_MASK;
+                                    dummy = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {
@@ -134,7 +134,7 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = (int)cfgData[i] & LENGTH_MASK;
+                                    dummy = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {

@@ -200,8 +200,6 @@ namespace DpModule
         /// </summary>
         public void DpManagementThread()
         {
-            byte[] bytes = new byte[512];
-
             DpSlaveDesc[] activeSlaves;
 
             // Output the consumed thread at startup
@@ -259,7 +257,6 @@ namespace DpModule
             DpHandleEvent();
 
             // 3. DP_Start_Sequence / DP_Download / DP_End_Sequence
-            uint offset;
             byte nSlaveAdd = 0;
 
             // Only addresses holding a para set take part, in ascending address order.
@@ -271,7 +268,6 @@ namespace DpModule
                 if (slave.SlaveParaSet != null)
                 {
                     nSlaveAdd = slave.SlaveNumber;
-                    offset = (uint)nSlaveAdd;
                     // Each slave is downloaded in its own start, download and end sequence. Any
                     // failure ends the thread before a DP_Act_Param_Loc request is sent.
                     if (!DpStartSeqLoc(UsedMasterAddr, nSlaveAdd))
@@ -703,8 +699,6 @@ namespace DpModule
         private void DpOutputDataThread(object objParam)
         {
             int[] nLastWin32Error = new int[127];
-            byte[] nSlaveAdd = new byte[127];
-            byte nActiveSlaves;
             uint nBytesWritten;
             byte cyclicLoopCount = 0;
             int intDisplay = 0;
@@ -724,8 +718,6 @@ namespace DpModule
             activeSlaves = (from slaveActive in _slaveDescr
                             where slaveActive.SlaveParaSet != null && slaveActive.nNumberOutputs > 0
                             select slaveActive).ToArray<DpSlaveDesc>();
-
-            nActiveSlaves = Convert.ToByte(activeSlaves.Length);
 
             // Example app needs a synonym for received data from Dp slaves
             cyclicLoopCount = 0;
@@ -834,7 +826,6 @@ namespace DpModule
         private void DpInputDataThread(object objParam)
         {
             int[] nLastWin32Error = new int[127];
-            byte[] nSlaveAdd = new byte[127];
             uint nBytesRead;
 
             byte[] pData = null;
@@ -1424,8 +1415,6 @@ namespace DpModule
         /// <returns></returns>
         bool DpInitMasterReq()
         {
-            byte[] data = new byte[512];
-
             Global.OutputString("DP_Init_Master.req");
 
             C_PROFI_SERVICE_DESCR profiSdb = new C_PROFI_SERVICE_DESCR();
@@ -1599,17 +1588,14 @@ namespace DpModule
             Global.OutputString("DP_Set_Busparameter.req");
 
             C_PROFI_SERVICE_DESCR profiSdb = new C_PROFI_SERVICE_DESCR();
-            C_DP_SET_BUSPARAMETER_REQ busparameter = new C_DP_SET_BUSPARAMETER_REQ();
 
             // DP-Master
             profiSdb.Layer = (byte)LayerIdentifier.Dp;
             profiSdb.Service = (byte)DPService.SetBusParameter;
             profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
-            busparameter = _dpBusparameter;
-
             // send Service request
-            return (Global.WriteServiceInterface(profiSdb, busparameter));
+            return (Global.WriteServiceInterface(profiSdb, _dpBusparameter));
         }
 
         /// <summary>
@@ -1620,8 +1606,6 @@ namespace DpModule
         /// <returns></returns>
         bool DpStartSeqLoc(byte nMasterAdd, byte nSlaveAdd)
         {
-            byte[] data = new byte[512];
-
             Global.OutputString(String.Format("DP_StartSequence_Loc.req Master: ({0}) Slave: ({1})",
                 nMasterAdd, nSlaveAdd));
 
@@ -1668,8 +1652,6 @@ namespace DpModule
         bool DpDownloadLoc(byte nSlaveAdd, C_DP_SLAVE_PARA_SET slaveParaSet)
         {
             ushort nLoop = 0;
-            ushort offset;
-            ushort maxBytesLeft;
             ushort nBytesLeft;
 
             // The whole para set is serialized once and then sent in fragments of at most 240
@@ -1677,7 +1659,7 @@ namespace DpModule
             byte[] downloadDataBytes = slaveParaSet.ObjectToArray();
             // Because the loop is a do-while, an empty para set still sends one request with
             // DataLen 0.
-            maxBytesLeft = nBytesLeft = (ushort)downloadDataBytes.Length;
+            nBytesLeft = (ushort)downloadDataBytes.Length;
 
             // first fragment
             do
@@ -1697,7 +1679,7 @@ namespace DpModule
                 // Fragment n starts at n * 240. For example, a 300-byte set goes out as offset 0
                 // with length 240, then offset 240 with length 60. Offsets and lengths are ushort
                 // values.
-                offset = downloadReq.AddOffset = (ushort)(nLoop++ * 240);
+                downloadReq.AddOffset = (ushort)(nLoop++ * 240);
                 if (nBytesLeft > 240)
                 {
                     downloadReq.DataLen = 240;

@@ -949,7 +949,7 @@ namespace DpModule
                     CfgData = new byte[]
                     {
                  0x20,
-                 SizeOfSlaveParaSet
+                 0x10
                     }
                 },
                 AATData = new C_DP_AAT_DATA
@@ -982,7 +982,7 @@ namespace DpModule
                      CfgData = new C_DP_CFG_DATA
                      {
                          CfgDataLen = Global.Swap16(5),
-                         CfgData = new byte[] { SizeOfSlaveParaSet, 0xd1, 0x21 }
+                         CfgData = new byte[] { 0x10, 0xd1, 0x21 }
                      },
                      AATData = new C_DP_AAT_DATA
                      {
@@ -1872,7 +1872,7 @@ namespace DpModule
             {
                 strSlaveDiagInds.Append("\tInvalid slave response (e.g. slave in wrong state)\r\n");
             }
-            if ((dpDiagData.StationStatus1 & SizeOfSlaveParaSet) == SizeOfSlaveParaSet)
+            if ((dpDiagData.StationStatus1 & 0x10) == 0x10)
             {
                 strSlaveDiagInds.Append("\tRequested feature not supported (e.g. SYNC, FREEZE)\r\n");
             }
@@ -1900,7 +1900,7 @@ namespace DpModule
             {
                 strSlaveDiagInds.Append("\tSync mode enabled\r\n");
             }
-            if ((dpDiagData.StationStatus2 & SizeOfSlaveParaSet) == SizeOfSlaveParaSet)
+            if ((dpDiagData.StationStatus2 & 0x10) == 0x10)
             {
                 strSlaveDiagInds.Append("\tFreeze mode enabled\r\n");
             }
@@ -2385,7 +2385,7 @@ namespace DpModule
             for (counter = 0; counter < nLength; counter++)
             {
                 strOutPut.Append(string.Format("0x{0:X2} ",  dump[counter]));
-                if (((counter % SizeOfSlaveParaSet) == 0) && (counter > 0))
+                if (((counter % 16) == 0) && (counter > 0))
                 {
                      
                     Global.OutputString(OutputMode.OmScreen, strOutPut.ToString());

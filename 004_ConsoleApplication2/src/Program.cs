@@ -48,9 +48,9 @@ namespace ConsoleApplication2
             _ResponseThread.Start();
 
             //INIT SLAVE REQUEST for onboard DP-Slave
-            servDescr.Layer = 0x09; //DPS Layer
-            servDescr.Service = 0x01; //INIT SLAVE
-            servDescr.Primitive = 0x00;
+            servDescr.Layer = (byte)LayerIdentifier.Dps;
+            servDescr.Service = (byte)DPSService.InitSlave;
+            servDescr.Primitive = (byte)ServicePrimitive.Req;
             //Fill Init-Pkg
             initReq.SlaveAdd = 0x05;
             initReq.MinTsdr = 0x0B;
@@ -125,9 +125,9 @@ namespace ConsoleApplication2
                     if (c.Key == ConsoleKey.F)
                     {
                         adr = 0;
-                        // This writes the same 8 sample bytes at address 0 in area 0x80; the O key
+                        // This writes the same 8 sample bytes at address 0 in the DP slave IO image; the O key
                         // reads back from that same area and address.
-                        _papi.SetData(boardNumber, 0x80, adr, (ushort)sampleData.Length, sampleData);
+                        _papi.SetData(boardNumber, (byte)DataImage.IdDPSlaveIo, adr, (ushort)sampleData.Length, sampleData);
                         Console.WriteLine("Data set --> State: " + state);
                     }
                     //read data from local dps
@@ -157,7 +157,7 @@ namespace ConsoleApplication2
                         // asks for exactly the 8 bytes the F key writes to the same area and
                         // address.
                         len2 = 8;
-                        _papi.GetData(boardNumber, 0x80, adr, ref len2, ref out_data);
+                        _papi.GetData(boardNumber, (byte)DataImage.IdDPSlaveIo, adr, ref len2, ref out_data);
                         Console.WriteLine("InputData: ");
                         for (ushort i = 0; i < len2; i++)
                         {
@@ -189,9 +189,9 @@ namespace ConsoleApplication2
         {
             C_PROFI_SERVICE_DESCR servDescr = new C_PROFI_SERVICE_DESCR();
          
-            servDescr.Layer = 0x09; //DPS Layer
-            servDescr.Service = 0x31; //Get Status
-            servDescr.Primitive = 0x00;
+            servDescr.Layer = (byte)LayerIdentifier.Dps;
+            servDescr.Service = (byte)DPSService.GetStatus;
+            servDescr.Primitive = (byte)ServicePrimitive.Req;
             // The confirmation type is sent as the request body, and the listener matches replies
             // by this same type.
             C_DPS_GET_STATUS_CON_IND statusReq = new C_DPS_GET_STATUS_CON_IND();
@@ -282,10 +282,10 @@ namespace ConsoleApplication2
                             // Result 0 only tells the transport result; the slave's own Status
                             // field is checked next and must also be 0 to count as a successful
                             // init.
-                            if (indication.ServiceDescriptor.Result == 0x00)
+                            if (indication.ServiceDescriptor.Result == (byte)ServiceResult.Pos)
                             {
                                 Console.WriteLine("Result Pos");
-                                if (((C_DPS_INIT_SLAVE_CON)indication.ServiceDescriptor.Data).Status == 0x00)
+                                if (((C_DPS_INIT_SLAVE_CON)indication.ServiceDescriptor.Data).Status == (byte)DPSServiceResult.OK)
                                 {
                                     Console.WriteLine("Init Successful");
                                 }

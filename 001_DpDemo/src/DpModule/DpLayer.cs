@@ -421,7 +421,7 @@ namespace DpModule
             ushort nMasterUserDatalen = Global.Swap16(dpBusParaSet.MasterUserDataLen);
             // Only a master user data length of 34 is accepted, the same value InitDpLayer sets.
             // Anything else returns false before the current bus parameters are touched.
-            if (nMasterUserDatalen != 34)
+            if (nMasterUserDatalen != DPConstants.MasterUserDataLen)
             {
                 Global.OutputString(string.Format("invalid master_user_data_len in DP bus parameters"));
                 return false;
@@ -704,7 +704,7 @@ namespace DpModule
             int intDisplay = 0;
             byte[] spinner = { 0x2F, 0x2D, 0x5C, 0x7C };
 
-            byte[] pData = new byte[244];
+            byte[] pData = new byte[DPConstants.MaxOutputDataLen];
 
             uint waitEvent = WaitHandle.WaitTimeout;
 
@@ -776,7 +776,7 @@ namespace DpModule
                 {
                     // Each slave gets a fresh 244-byte buffer filled with the counter. Only
                     // nNumberOutputs bytes of it are passed on, at the slave's OffsetOutputs.
-                    pData = Enumerable.Repeat<byte>(cyclicLoopCount, 244).ToArray();
+                    pData = Enumerable.Repeat<byte>(cyclicLoopCount, DPConstants.MaxOutputDataLen).ToArray();
                     // write it to DP slave
                     if (!DpWriteDataInterface(pData, slave.OffsetOutputs, slave.nNumberOutputs, out nBytesWritten))
                     {
@@ -1074,8 +1074,8 @@ namespace DpModule
                 MinSlaveInterval = 10,
                 PollTimeout = 10000,
                 DataControlTime = 100,
-                MasterUserDataLen = 34,
-                MasterClass2Name = Helper.ConvertStringToSByte("Calrito DP-Master V5.45 ", 32),
+                MasterUserDataLen = DPConstants.MasterUserDataLen,
+                MasterClass2Name = Helper.ConvertStringToSByte("Calrito DP-Master V5.45 ", DPConstants.MasterClass2NameLen),
             };
         }
         #endregion
@@ -1430,16 +1430,16 @@ namespace DpModule
             // DP Master2 does not exist
             initMasterReq.MasterClass2 = 0;
             // to be set in: DP_Set_Busparameter
-            initMasterReq.MasterClass2Name = Helper.ConvertStringToSByte("Calrito DP-Master V5.45 ", 32);
+            initMasterReq.MasterClass2Name = Helper.ConvertStringToSByte("Calrito DP-Master V5.45 ", DPConstants.MasterClass2NameLen);
             // support only slaves with address bigger or equal CAN_DP_lowest_slaveaddress
             initMasterReq.LowestSlaveAddress = 0;
             // set Slave IO address assignment mode. Need to use SetDpSlaveParaSet() 
             // for IOModes 0 and 1 or DpSetSlaveConfigurationDescriptor <> DP_ADDRESS_MODE_SAA_OFF
-            initMasterReq.SlaveIOAddressMode = 3;
+            initMasterReq.SlaveIOAddressMode = (byte)DPDpramAAM.IOBlocks;
             // outputs are not being cleared
             initMasterReq.ClearOutputs = 0;
             // avoid SAP 55 and 56, see init comment
-            initMasterReq.AutoRemoteServices = 0xE0;
+            initMasterReq.AutoRemoteServices = (byte)MasterDPAuto.RemoteServices;
             // cyclic data transfer enabled
             initMasterReq.CyclicDataTransfer = 255;
 
@@ -1492,7 +1492,7 @@ namespace DpModule
             profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // activate local DP (area code = 0x80)
-            dpActivateParamReq.AreaCode = 0x80;
+            dpActivateParamReq.AreaCode = (byte)DPAreaCodes.SetMode;
             // the new operation mode
             dpActivateParamReq.Activate = (byte)nOpMode;
 
@@ -1679,11 +1679,11 @@ namespace DpModule
                 // Fragment n starts at n * 240. For example, a 300-byte set goes out as offset 0
                 // with length 240, then offset 240 with length 60. Offsets and lengths are ushort
                 // values.
-                downloadReq.AddOffset = (ushort)(nLoop++ * 240);
-                if (nBytesLeft > 240)
+                downloadReq.AddOffset = (ushort)(nLoop++ * DPConstants.MaxDownloaDataLen);
+                if (nBytesLeft > DPConstants.MaxDownloaDataLen)
                 {
-                    downloadReq.DataLen = 240;
-                    nBytesLeft -= 240;
+                    downloadReq.DataLen = DPConstants.MaxDownloaDataLen;
+                    nBytesLeft -= DPConstants.MaxDownloaDataLen;
                 }
                 else
                 {
@@ -1772,7 +1772,7 @@ namespace DpModule
             profiSdb.Primitive = (byte)ServicePrimitive.Req;
 
             // we want to address the input/output process image
-            getSlaveParamReq.Identifier = 0x06;
+            getSlaveParamReq.Identifier = (byte)DPSlaveParam.SlaveInfo;
             // the slave we are asking for
             getSlaveParamReq.RemAdd = nSlaveAdd;
 
@@ -1857,7 +1857,7 @@ namespace DpModule
                 getSlaveDiagConInd.RemAdd,
                 Global.Swap16(dpDiagData.IdentNumber),
                 dpDiagData.MasterAdd,
-                getSlaveDiagConInd.DiagDataLen - 6,
+                getSlaveDiagConInd.DiagDataLen - DPConstants.MinSlaveDiagLen,
                 getSlaveDiagConInd.DiagEntries));
 
             if ((dpDiagData.StationStatus1 & 0x80) == 0x80)
@@ -1929,12 +1929,12 @@ namespace DpModule
             // DiagDataLen includes the 6 standard bytes, and only the remainder is extended
             // diagnosis. For example, DiagDataLen 9 prints 3 bytes taken from ExtDiagData[0] to
             // ExtDiagData[2].
-            if (getSlaveDiagConInd.DiagDataLen > 6)
+            if (getSlaveDiagConInd.DiagDataLen > DPConstants.MinSlaveDiagLen)
             {
                 extDiagData = dpDiagData.ExtDiagData;
                 strSlaveDiagInds.Remove(0, strSlaveDiagInds.Length);
                 strSlaveDiagInds.Append(string.Format("EXT_DIAG [{0}]: ", getSlaveDiagConInd.RemAdd));
-                int identiferOffset = 6;
+                int identiferOffset = DPConstants.MinSlaveDiagLen;
                 for (int loopCount = identiferOffset; loopCount < getSlaveDiagConInd.DiagDataLen; loopCount++)
                 {
                     if (loopCount == getSlaveDiagConInd.DiagDataLen - 1)
@@ -2272,7 +2272,7 @@ namespace DpModule
                                     {
                                         // Only area code 0x80, the local master, updates
                                         // _nCurrentOpMode. Other area codes are only logged.
-                                        if (dpActParamInd.AreaCode == 0x80)
+                                        if (dpActParamInd.AreaCode == (byte)DPAreaCodes.SetMode)
                                         {
                                             switch ((DPOPMode)dpActParamInd.Activate)
                                             {

@@ -295,9 +295,9 @@ namespace DpModule
             // The name is converted with a limit of C_PNIO_IODMC_MASTER_CLASS_NAME_MAX (32).
             initMasterReq.MasterClass2Name = HelperModule.Helper.ConvertStringToSByte("Calrito DP-Master V5.45 ", C_PNIO_IODMC_MASTER_CLASS_NAME_MAX);
             initMasterReq.LowestSlaveAddress = 0;
-            initMasterReq.SlaveIOAddressMode = 0x03;
+            initMasterReq.SlaveIOAddressMode = (byte)DPDpramAAM.IOBlocks;
             initMasterReq.ClearOutputs = 0x00;
-            initMasterReq.AutoRemoteServices = 0xE0;
+            initMasterReq.AutoRemoteServices = (byte)MasterDPAuto.RemoteServices;
             initMasterReq.CyclicDataTransfer = 0xFF;
 
             return Global.WriteServiceInterface(profiServiceDescr, initMasterReq);

@@ -91,13 +91,13 @@ namespace DpsDemo
             // The output buffer is sized with the input length constant; both are 180, so a read
             // fills at most 180 bytes.
             byte byLen = Global.DPS_DEFAULT_INPUT_LEN;
-            byte[] byByte = new byte[byLen];
+            byte[] outputData = new byte[byLen];
 
             byte[] inputtest = new byte[] { 1, 2, 3, 4, 5 };
             byte byState = 0;
 
-            bool ende = true;
-            while (ende)
+            bool loop = true;
+            while (loop)
             {
                 try
                 {
@@ -113,7 +113,7 @@ namespace DpsDemo
                     // iteration finishes.
                     if (ConsoleKey.Escape == key.Key)
                     {
-                        ende = false;
+                        loop = false;
                     }
                     if (ConsoleKey.I == key.Key)
                     {
@@ -129,13 +129,13 @@ namespace DpsDemo
                         // left by the previous one.
                         byLen = Global.DPS_DEFAULT_INPUT_LEN;
                         byState = 0;
-                        _papi.GetDpsOutputData(boardNumber, ref byByte, ref byLen, ref byState);
+                        _papi.GetDpsOutputData(boardNumber, ref outputData, ref byLen, ref byState);
                         Console.WriteLine("InputData: " + byState.ToString());
                         // The loop stops at whichever is smaller, the reported length or the
-                        // buffer size, so a reported length above 180 cannot index past byByte.
-                        for (ushort i = 0; i < byLen && i < byByte.Length; i++)
+                        // buffer size, so a reported length above 180 cannot index past outputData.
+                        for (ushort i = 0; i < byLen && i < outputData.Length; i++)
                         {
-                            Console.Write(byByte[i].ToString() + " / ");
+                            Console.Write(outputData[i].ToString() + " / ");
                         }
                     }
                 }

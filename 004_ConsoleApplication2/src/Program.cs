@@ -97,7 +97,7 @@ namespace ConsoleApplication2
 
             byte len = 180;
             byte[] out_data = new byte[len];
-            ushort len2 = 8;
+            ushort dataLen = 8;
             byte state = 0;
           
 
@@ -153,13 +153,13 @@ namespace ConsoleApplication2
                     if (c.Key == ConsoleKey.O)
                     {
                         adr = 0;
-                        // len2 is passed by ref and is reset to 8 before each read, so each read
+                        // dataLen is passed by ref and is reset to 8 before each read, so each read
                         // asks for exactly the 8 bytes the F key writes to the same area and
                         // address.
-                        len2 = 8;
-                        _papi.GetData(boardNumber, (byte)DataImage.IdDPSlaveIo, adr, ref len2, ref out_data);
+                        dataLen = 8;
+                        _papi.GetData(boardNumber, (byte)DataImage.IdDPSlaveIo, adr, ref dataLen, ref out_data);
                         Console.WriteLine("InputData: ");
-                        for (ushort i = 0; i < len2; i++)
+                        for (ushort i = 0; i < dataLen; i++)
                         {
                             Console.Write(out_data[i] + " / ");
                         }

@@ -701,7 +701,7 @@ namespace DpModule
             int[] nLastWin32Error = new int[127];
             uint nBytesWritten;
             byte cyclicLoopCount = 0;
-            int intDisplay = 0;
+            int spinnerIndex = 0;
             byte[] spinner = { 0x2F, 0x2D, 0x5C, 0x7C };
 
             byte[] pData = new byte[DPConstants.MaxOutputDataLen];
@@ -721,7 +721,7 @@ namespace DpModule
 
             // Example app needs a synonym for received data from Dp slaves
             cyclicLoopCount = 0;
-            intDisplay = 0;
+            spinnerIndex = 0;
 
             // Indexed by DP address 0 to 126. Zero means no error has been logged yet for that
             // slave.
@@ -804,14 +804,14 @@ namespace DpModule
                     }
                 }
                 // The progress mark advances when the counter is a multiple of 5, roughly every 50
-                // ms. intDisplay wraps back to 0 after the last spinner entry.
+                // ms. spinnerIndex wraps back to 0 after the last spinner entry.
                 if ((cyclicLoopCount % 5) == 0)
                 {
-                    if (intDisplay >= spinner.Length)
+                    if (spinnerIndex >= spinner.Length)
                     {
-                        intDisplay = 0;
+                        spinnerIndex = 0;
                     }
-                    Global.OutputString(OutputMode.OmProgress, String.Format("{0}\r", Convert.ToChar(spinner[intDisplay++])));
+                    Global.OutputString(OutputMode.OmProgress, String.Format("{0}\r", Convert.ToChar(spinner[spinnerIndex++])));
                 }
             } // exit thread if there is an error
         }
@@ -1934,16 +1934,16 @@ namespace DpModule
                 extDiagData = dpDiagData.ExtDiagData;
                 strSlaveDiagInds.Remove(0, strSlaveDiagInds.Length);
                 strSlaveDiagInds.Append(string.Format("EXT_DIAG [{0}]: ", getSlaveDiagConInd.RemAdd));
-                int identiferOffset = DPConstants.MinSlaveDiagLen;
-                for (int loopCount = identiferOffset; loopCount < getSlaveDiagConInd.DiagDataLen; loopCount++)
+                int identifierOffset = DPConstants.MinSlaveDiagLen;
+                for (int loopCount = identifierOffset; loopCount < getSlaveDiagConInd.DiagDataLen; loopCount++)
                 {
                     if (loopCount == getSlaveDiagConInd.DiagDataLen - 1)
                     {
-                        strSlaveDiagInds.Append(string.Format("0x{0:X2}", extDiagData[loopCount - identiferOffset]));
+                        strSlaveDiagInds.Append(string.Format("0x{0:X2}", extDiagData[loopCount - identifierOffset]));
                     }
                     else
                     {
-                        strSlaveDiagInds.Append(string.Format("0x{0:X2},", extDiagData[loopCount - identiferOffset]));
+                        strSlaveDiagInds.Append(string.Format("0x{0:X2},", extDiagData[loopCount - identifierOffset]));
                     }
                 }
                 strSlaveDiagInds.Append("\r\n");

@@ -469,7 +469,7 @@ namespace DpV1Demo
                 byte slot;
                 byte idx;
                 byte slaveAdr;
-                byte readWrite;
+                byte length;
 
                 if ((key.KeyChar == 'I') || (key.KeyChar == 'i'))
                 {
@@ -512,9 +512,9 @@ namespace DpV1Demo
                     System.Console.Write(" Enter index         ");
                     Byte.TryParse(System.Console.ReadLine(), out idx);
                     System.Console.Write(" Enter bytes to read ");
-                    Byte.TryParse(System.Console.ReadLine(), out readWrite);
+                    Byte.TryParse(System.Console.ReadLine(), out length);
 
-                    DpModule.DpLayer.Instance.DpC2ReadReq(slaveAdr, slot, idx, readWrite);
+                    DpModule.DpLayer.Instance.DpC2ReadReq(slaveAdr, slot, idx, length);
                 }
                 else if ((key.KeyChar == 'W') || (key.KeyChar == 'w'))
                 {
@@ -531,9 +531,9 @@ namespace DpV1Demo
                     System.Console.Write(" Enter index         ");
                     Byte.TryParse(System.Console.ReadLine(), out idx);
                     System.Console.Write(" Enter bytes to write ");
-                    Byte.TryParse(System.Console.ReadLine(), out readWrite);
+                    Byte.TryParse(System.Console.ReadLine(), out length);
 
-                    DpModule.DpLayer.Instance.DpC2WriteReq(slaveAdr, slot, idx, readWrite);
+                    DpModule.DpLayer.Instance.DpC2WriteReq(slaveAdr, slot, idx, length);
                 }
                 else if ((key.KeyChar == 'A') || (key.KeyChar == 'a'))
                 {

@@ -68,7 +68,7 @@ namespace PapiWrapper.Dp
 
             while (nIndex < nLen)
             {
-                int dummy;
+                int nManufacturerBytes;
                 int nSize;
                 // Bits 4 and 5 give the direction: 0 is special format, 0x10 input, 0x20 output,
                 // and both together mean input plus output.
@@ -81,9 +81,9 @@ namespace PapiWrapper.Dp
                             // A special identifier with no I/O only skips its
                             // manufacturer-specific bytes. A low nibble of 0 or 0x0F means none.
                             case 0x00:
-                                if( (cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK) ) { dummy = cfgData[i] & LENGTH_MASK; } else { dummy = 0; }
-                                i      = i + dummy + 0x01;
-                                nIndex = nIndex + dummy + 0x01;
+                                if( (cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK) ) { nManufacturerBytes = cfgData[i] & LENGTH_MASK; } else { nManufacturerBytes = 0; }
+                                i      = i + nManufacturerBytes + 0x01;
+                                nIndex = nIndex + nManufacturerBytes + 0x01;
                                 break;
                             case 0x40:
                                 // In a length byte, bit 6 selects word units and the low 6 bits
@@ -95,14 +95,14 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = cfgData[i] & LENGTH_MASK;
+                                    nManufacturerBytes = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {
-                                    dummy = 0;
+                                    nManufacturerBytes = 0;
                                 }
-                                i      = i + dummy + 0x02;
-                                nIndex = nIndex + dummy + 0x02;
+                                i      = i + nManufacturerBytes + 0x02;
+                                nIndex = nIndex + nManufacturerBytes + 0x02;
                                 break;
                             case 0x80:
                                 if((cfgData[ i + 1 ] & BYTE_6_BIT) != 0)	{ nSize =((cfgData[ i + 1 ] & 0x3f) + 1) * 2; }
@@ -111,14 +111,14 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = cfgData[i] & LENGTH_MASK;
+                                    nManufacturerBytes = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {
-                                    dummy = 0;
+                                    nManufacturerBytes = 0;
                                 }
-                                i      = i + dummy + 0x02;
-                                nIndex = nIndex + dummy + 0x02;
+                                i      = i + nManufacturerBytes + 0x02;
+                                nIndex = nIndex + nManufacturerBytes + 0x02;
                                 break;
                             // In the 0xC0 form the output length byte comes first, then the input
                             // length byte, so the identifier uses 3 bytes plus any manufacturer
@@ -134,14 +134,14 @@ namespace PapiWrapper.Dp
 
                                 if((cfgData[i] & LENGTH_MASK) != 0 && ((cfgData[i] & LENGTH_MASK) != LENGTH_MASK))
                                 {
-                                    dummy = cfgData[i] & LENGTH_MASK;
+                                    nManufacturerBytes = cfgData[i] & LENGTH_MASK;
                                 }
                                 else
                                 {
-                                    dummy = 0;
+                                    nManufacturerBytes = 0;
                                 }
-                                i      = i + dummy + 0x03;
-                                nIndex = nIndex + dummy + 0x03;
+                                i      = i + nManufacturerBytes + 0x03;
+                                nIndex = nIndex + nManufacturerBytes + 0x03;
                                 break;
                         }
                         break;

@@ -173,7 +173,7 @@ namespace DpModule
         }
 
         /// <summary>
-        /// This wait handle is used to indicate the output thread that it can update a slave's output process image.
+        /// This wait handle is used to indicate the input thread that it can fetch a slave's input process image.
         /// </summary>
         public static EventWaitHandle EwhDPInputData
         {
@@ -181,7 +181,7 @@ namespace DpModule
         }
 
         /// <summary>
-        /// This wait handle is used to indicate the input thread that it can fetch a slave's input process image.
+        /// This wait handle is used to indicate the output thread that it can update a slave's output process image.
         /// </summary>
         public static EventWaitHandle EwhDPOutputData
         {

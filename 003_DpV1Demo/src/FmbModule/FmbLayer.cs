@@ -509,7 +509,7 @@ namespace FmbModule
             fmbSetConfigurationReqData.DataBufferLength = 512;
 
             // DP particular setting
-            fmbSetConfigurationReqData.Dp.MaxNumberSlaves = 125;
+            fmbSetConfigurationReqData.Dp.MaxNumberSlaves = DPConstants.MaxNumberSlaves;
             // These resource limits are fixed here and do not depend on the selected baud rate.
             fmbSetConfigurationReqData.Dp.MaxSlaveOutputLen = 56;
             fmbSetConfigurationReqData.Dp.MaxSlaveInputLen = 56;
@@ -601,7 +601,7 @@ namespace FmbModule
                     // wrong value
                     // do nothing
                 }
-            } while (nRet == 0x102);    // repeat if WaitAny returns WAIT_TIMEOUT
+            } while (nRet == WaitHandle.WaitTimeout);    // repeat if WaitAny returns WAIT_TIMEOUT
 
             return valueRet;
         }

@@ -629,22 +629,15 @@ namespace FmbModule
         /// </summary>
         private void FmbHandleEvent()
         {
-            // enter criticial section
-            C_PROFI_SERVICE_DESCR lockObject = _profiSdb;
+            C_PROFI_SERVICE_DESCR profiSdb = _profiSdb;
             // the read thread reads the next event only after this one is taken
             Global.CanReadServiceInterface = true;
-            // Locks on the descriptor instance that is current on entry. Monitor.Exit in finally
-            // releases the lock even if handling throws.
-            Monitor.Enter(lockObject);
-            try
+            // Locks on the descriptor instance that is current on entry; the lock is released
+            // even if handling throws.
+            lock (profiSdb)
             {
                 // get FMB service interface event
-                FmbHandleEvent(lockObject);
-            }
-            finally
-            {
-                // leave critical section
-                Monitor.Exit(lockObject);
+                FmbHandleEvent(profiSdb);
             }
         }
 

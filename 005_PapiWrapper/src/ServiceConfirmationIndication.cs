@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using PapiWrapper.Common;
 
 namespace PapiWrapper
@@ -27,9 +26,6 @@ namespace PapiWrapper
         /// </summary>
         public bool IsConInd
         {
-            // Marshalled as a single byte so native callers see a one-byte boolean instead of the
-            // default four-byte one.
-            [return: MarshalAs(UnmanagedType.U1)]
             get { return _conIndFlag == ConIndFlag.ConIndReceived; }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace PapiWrapper.Dp
 {
@@ -31,7 +30,6 @@ namespace PapiWrapper.Dp
         /// Returns false only when the swapped length is outside 3..244. In that case both counts
         /// stay zero.
         /// </summary>
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool DpConvertCfgToLength(ref byte nNumberInputs, ref byte nNumberOutputs)
         { 
             int i;

@@ -22,8 +22,7 @@ namespace PapiWrapper.Dp{
         public Byte Api{
             get
             {
-                Byte n = _api;
-                return (n);
+                return _api;
             }
             set{
                 _api = value;
@@ -33,8 +32,7 @@ namespace PapiWrapper.Dp{
         public byte Scl{
             get
             {
-                byte n = _scl;
-                return (n);
+                return _scl;
             }
             set{
                 _scl = value;
@@ -44,8 +42,7 @@ namespace PapiWrapper.Dp{
         public byte[] NetworkAddress{
             get
             {
-                byte[] n = _networkAddress;
-                return (n);
+                return _networkAddress;
             }
             set{
                 _networkAddress = value;
@@ -55,8 +52,7 @@ namespace PapiWrapper.Dp{
         public byte[] MacAddress{
             get
             {
-                byte[] n = _macAddress;
-                return (n);
+                return _macAddress;
             }
             set{
                 _macAddress = value;

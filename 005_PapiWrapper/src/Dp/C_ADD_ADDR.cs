@@ -27,8 +27,7 @@ namespace PapiWrapper.Dp{
         public byte SType{
             get
             {
-                byte n = _sType;
-                return (n);
+                return _sType;
             }
             set{
                 _sType = value;
@@ -38,8 +37,7 @@ namespace PapiWrapper.Dp{
         public byte SLen{
             get
             {
-                byte n = _sLen;
-                return (n);
+                return _sLen;
             }
             set{
                 _sLen = value;
@@ -49,8 +47,7 @@ namespace PapiWrapper.Dp{
         public byte DType{
             get
             {
-                byte n = _dType;
-                return (n);
+                return _dType;
             }
             set{
                 _dType = value;
@@ -60,8 +57,7 @@ namespace PapiWrapper.Dp{
         public byte DLen{
             get
             {
-                byte n = _dLen;
-                return (n);
+                return _dLen;
             }
             set{
                 _dLen = value;
@@ -75,8 +71,7 @@ namespace PapiWrapper.Dp{
         public byte[] SAddr{
             get
             {
-                byte[] n = _sAddr;
-                return (n);
+                return _sAddr;
             }
             set{
                 _sAddr = value;
@@ -86,8 +81,7 @@ namespace PapiWrapper.Dp{
         public byte[] DAddr{
             get
             {
-                byte[] n = _dAddr;
-                return (n);
+                return _dAddr;
             }
             set{
                 _dAddr = value;

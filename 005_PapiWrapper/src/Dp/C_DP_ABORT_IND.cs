@@ -18,8 +18,7 @@ namespace PapiWrapper.Dp{
         public byte LocallyGenerated{
             get
             {
-                byte n = _locallyGenerated;
-                return (n);
+                return _locallyGenerated;
             }
             set{
                 _locallyGenerated = value;
@@ -29,8 +28,7 @@ namespace PapiWrapper.Dp{
         public byte Subnet{
             get
             {
-                byte n = _subnet;
-                return (n);
+                return _subnet;
             }
             set{
                 _subnet = value;
@@ -40,8 +38,7 @@ namespace PapiWrapper.Dp{
         public byte Reason{
             get
             {
-                byte n = _reason;
-                return (n);
+                return _reason;
             }
             set{
                 _reason = value;
@@ -52,8 +49,7 @@ namespace PapiWrapper.Dp{
         public ushort AdditionalDetail{
             get
             {
-                ushort n = _additionalDetail;
-                return (n);
+                return _additionalDetail;
             }
             set{
                 _additionalDetail = value;

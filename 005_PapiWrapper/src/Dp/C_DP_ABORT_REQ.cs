@@ -11,8 +11,7 @@ namespace PapiWrapper.Dp{
         public byte Subnet{
             get
             {
-                byte n = _subnet;
-                return (n);
+                return _subnet;
             }
             set{
                 _subnet = value;
@@ -22,8 +21,7 @@ namespace PapiWrapper.Dp{
         public byte Reason{
             get
             {
-                byte n = _reason;
-                return (n);
+                return _reason;
             }
             set{
                 _reason = value;

@@ -9,8 +9,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;

@@ -11,8 +11,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -22,8 +21,7 @@ namespace PapiWrapper.Dp{
         public byte AreaCode{
             get
             {
-                byte n = _areaCode;
-                return (n);
+                return _areaCode;
             }
             set{
                 _areaCode = value;

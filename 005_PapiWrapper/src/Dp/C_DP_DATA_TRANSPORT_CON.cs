@@ -25,8 +25,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -36,8 +35,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -47,8 +45,7 @@ namespace PapiWrapper.Dp{
         public byte SlotNumber{
             get
             {
-                byte n = _slotNumber;
-                return (n);
+                return _slotNumber;
             }
             set{
                 _slotNumber = value;
@@ -58,8 +55,7 @@ namespace PapiWrapper.Dp{
         public byte Index{
             get
             {
-                byte n = _index;
-                return (n);
+                return _index;
             }
             set{
                 _index = value;
@@ -69,8 +65,7 @@ namespace PapiWrapper.Dp{
         public byte Length{
             get
             {
-                byte n = _length;
-                return (n);
+                return _length;
             }
             set{
                 _length = value;
@@ -80,8 +75,7 @@ namespace PapiWrapper.Dp{
         public byte[] Data{
             get
             {
-                byte[] n = _data;
-                return (n);
+                return _data;
             }
             set{
                 _data = value;

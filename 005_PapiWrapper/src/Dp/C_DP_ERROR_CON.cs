@@ -18,8 +18,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -29,8 +28,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -40,8 +38,7 @@ namespace PapiWrapper.Dp{
         public byte ErrorDecode{
             get
             {
-                byte n = _errorDecode;
-                return (n);
+                return _errorDecode;
             }
             set{
                 _errorDecode = value;
@@ -51,8 +48,7 @@ namespace PapiWrapper.Dp{
         public byte ErrorCode1{
             get
             {
-                byte n = _errorCode1;
-                return (n);
+                return _errorCode1;
             }
             set{
                 _errorCode1 = value;
@@ -62,8 +58,7 @@ namespace PapiWrapper.Dp{
         public byte ErrorCode2{
             get
             {
-                byte n = _errorCode2;
-                return (n);
+                return _errorCode2;
             }
             set{
                 _errorCode2 = value;

@@ -10,8 +10,7 @@ namespace PapiWrapper.Dp{
         public ushort Reason{
             get
             {
-                ushort n = _reason;
-                return (n);
+                return _reason;
             }
             set{
                 _reason = value;

@@ -22,8 +22,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -33,8 +32,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -44,8 +42,7 @@ namespace PapiWrapper.Dp{
         public C_DP_CFG_DATA RealCfgData{
             get
             {
-                C_DP_CFG_DATA n = _realCfgData;
-                return (n);
+                return _realCfgData;
             }
 			// The reference is stored as given, so the caller and this object share one
 			// configuration instance.

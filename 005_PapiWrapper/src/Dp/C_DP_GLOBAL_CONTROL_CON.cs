@@ -14,8 +14,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -25,8 +24,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;

@@ -16,8 +16,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -27,8 +26,7 @@ namespace PapiWrapper.Dp{
         public byte ControlCommand{
             get
             {
-                byte n = _controlCommand;
-                return (n);
+                return _controlCommand;
             }
             set{
                 _controlCommand = value;
@@ -38,8 +36,7 @@ namespace PapiWrapper.Dp{
         public byte GroupSelect{
             get
             {
-                byte n = _groupSelect;
-                return (n);
+                return _groupSelect;
             }
             set{
                 _groupSelect = value;

@@ -34,8 +34,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -45,8 +44,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -56,8 +54,7 @@ namespace PapiWrapper.Dp{
         public byte MaxLenDataUnit{
             get
             {
-                byte n = _maxLenDataUnit;
-                return (n);
+                return _maxLenDataUnit;
             }
             set{
                 _maxLenDataUnit = value;
@@ -70,8 +67,7 @@ namespace PapiWrapper.Dp{
         public byte[] FeaturesSupported{
             get
             {
-                byte[] n = _featuresSupported;
-                return (n);
+                return _featuresSupported;
             }
             set{
                 _featuresSupported = value;
@@ -81,8 +77,7 @@ namespace PapiWrapper.Dp{
         public byte[] ProfileFeaturesSupported{
             get
             {
-                byte[] n = _profileFeaturesSupported;
-                return (n);
+                return _profileFeaturesSupported;
             }
             set{
                 _profileFeaturesSupported = value;
@@ -92,8 +87,7 @@ namespace PapiWrapper.Dp{
         public ushort ProfileIdentNumber{
             get
             {
-                ushort n = _profileIdentNumber;
-                return (n);
+                return _profileIdentNumber;
             }
             set{
                 _profileIdentNumber = value;
@@ -103,8 +97,7 @@ namespace PapiWrapper.Dp{
         public C_ADD_ADDR AddAddrParam{
             get
             {
-                C_ADD_ADDR n = _addAddrParam;
-                return (n);
+                return _addAddrParam;
             }
             set{
                 _addAddrParam = value;

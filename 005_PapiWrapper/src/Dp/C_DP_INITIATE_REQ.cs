@@ -31,8 +31,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -46,8 +45,7 @@ namespace PapiWrapper.Dp{
         public byte[] Reserved{
             get
             {
-                byte[] n = _reserved;
-                return (n);
+                return _reserved;
             }
             set{
                 _reserved = value;
@@ -60,8 +58,7 @@ namespace PapiWrapper.Dp{
         public ushort SendTimeout{
             get
             {
-                ushort n = _sendTimeout;
-                return (n);
+                return _sendTimeout;
             }
             set{
                 _sendTimeout = value;
@@ -71,8 +68,7 @@ namespace PapiWrapper.Dp{
         public byte[] FeaturesSupported{
             get
             {
-                byte[] n = _featuresSupported;
-                return (n);
+                return _featuresSupported;
             }
             set{
                 _featuresSupported = value;
@@ -82,8 +78,7 @@ namespace PapiWrapper.Dp{
         public byte[] ProfileFeaturesSupported{
             get
             {
-                byte[] n = _profileFeaturesSupported;
-                return (n);
+                return _profileFeaturesSupported;
             }
             set{
                 _profileFeaturesSupported = value;
@@ -93,8 +88,7 @@ namespace PapiWrapper.Dp{
         public ushort ProfileIdentNumber{
             get
             {
-                ushort n = _profileIdentNumber;
-                return (n);
+                return _profileIdentNumber;
             }
             set{
                 _profileIdentNumber = value;
@@ -104,8 +98,7 @@ namespace PapiWrapper.Dp{
         public C_ADD_ADDR AddAddrParam{
             get
             {
-                C_ADD_ADDR n = _addAddrParam;
-                return (n);
+                return _addAddrParam;
             }
             set{
                 _addAddrParam = value;

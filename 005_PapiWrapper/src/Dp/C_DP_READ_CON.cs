@@ -27,8 +27,7 @@ namespace PapiWrapper.Dp{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -38,8 +37,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -49,8 +47,7 @@ namespace PapiWrapper.Dp{
         public byte SlotNumber{
             get
             {
-                byte n = _slotNumber;
-                return (n);
+                return _slotNumber;
             }
             set{
                 _slotNumber = value;
@@ -60,8 +57,7 @@ namespace PapiWrapper.Dp{
         public byte Index{
             get
             {
-                byte n = _index;
-                return (n);
+                return _index;
             }
             set{
                 _index = value;
@@ -71,8 +67,7 @@ namespace PapiWrapper.Dp{
         public byte Length{
             get
             {
-                byte n = _length;
-                return (n);
+                return _length;
             }
             set{
                 _length = value;
@@ -85,8 +80,7 @@ namespace PapiWrapper.Dp{
         public byte[] Data{
             get
             {
-                byte[] n = _data;
-                return (n);
+                return _data;
             }
             set{
                 _data = value;

@@ -17,8 +17,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -28,8 +27,7 @@ namespace PapiWrapper.Dp{
         public byte SlotNumber{
             get
             {
-                byte n = _slotNumber;
-                return (n);
+                return _slotNumber;
             }
             set{
                 _slotNumber = value;
@@ -39,8 +37,7 @@ namespace PapiWrapper.Dp{
         public byte Index{
             get
             {
-                byte n = _index;
-                return (n);
+                return _index;
             }
             set{
                 _index = value;
@@ -50,8 +47,7 @@ namespace PapiWrapper.Dp{
         public byte Length{
             get
             {
-                byte n = _length;
-                return (n);
+                return _length;
             }
             set{
                 _length = value;

@@ -33,8 +33,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -44,8 +43,7 @@ namespace PapiWrapper.Dp{
         public ushort RemSlaveDataLen{
             get
             {
-                ushort n = _remSlaveDataLen;
-                return (n);
+                return _remSlaveDataLen;
             }
             set{
                 _remSlaveDataLen = value;
@@ -55,8 +53,7 @@ namespace PapiWrapper.Dp{
         public byte NewSlaveAdd{
             get
             {
-                byte n = _newSlaveAdd;
-                return (n);
+                return _newSlaveAdd;
             }
             set{
                 _newSlaveAdd = value;
@@ -66,8 +63,7 @@ namespace PapiWrapper.Dp{
         public byte IdentNumberHigh{
             get
             {
-                byte n = _identNumberHigh;
-                return (n);
+                return _identNumberHigh;
             }
             set{
                 _identNumberHigh = value;
@@ -77,8 +73,7 @@ namespace PapiWrapper.Dp{
         public byte IdentNumberLow{
             get
             {
-                byte n = _identNumberLow;
-                return (n);
+                return _identNumberLow;
             }
             set{
                 _identNumberLow = value;
@@ -88,8 +83,7 @@ namespace PapiWrapper.Dp{
         public byte NoAddChg{
             get
             {
-                byte n = _noAddChg;
-                return (n);
+                return _noAddChg;
             }
             set{
                 _noAddChg = value;
@@ -99,8 +93,7 @@ namespace PapiWrapper.Dp{
         public byte[] RemSlaveData{
             get
             {
-                byte[] n = _remSlaveData;
-                return (n);
+                return _remSlaveData;
             }
             // The array is stored by reference, and RemSlaveDataLen is not updated when it
             // changes.

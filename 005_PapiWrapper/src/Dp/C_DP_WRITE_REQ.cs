@@ -26,8 +26,7 @@ namespace PapiWrapper.Dp{
         public byte RemAdd{
             get
             {
-                byte n = _remAdd;
-                return (n);
+                return _remAdd;
             }
             set{
                 _remAdd = value;
@@ -37,8 +36,7 @@ namespace PapiWrapper.Dp{
         public byte SlotNumber{
             get
             {
-                byte n = _slotNumber;
-                return (n);
+                return _slotNumber;
             }
             set{
                 _slotNumber = value;
@@ -48,8 +46,7 @@ namespace PapiWrapper.Dp{
         public byte Index{
             get
             {
-                byte n = _index;
-                return (n);
+                return _index;
             }
             set{
                 _index = value;
@@ -59,8 +56,7 @@ namespace PapiWrapper.Dp{
         public byte Length{
             get
             {
-                byte n = _length;
-                return (n);
+                return _length;
             }
             set{
                 _length = value;
@@ -73,8 +69,7 @@ namespace PapiWrapper.Dp{
         public byte[] Data{
             get
             {
-                byte[] n = _data;
-                return (n);
+                return _data;
             }
             set{
                 _data = value;

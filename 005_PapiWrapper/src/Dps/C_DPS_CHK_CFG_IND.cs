@@ -22,8 +22,7 @@ namespace PapiWrapper.Dps{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -33,8 +32,7 @@ namespace PapiWrapper.Dps{
         public byte CfgDataLen{
             get
             {
-                byte n = _cfgDataLen;
-                return (n);
+                return _cfgDataLen;
             }
             set{
                 _cfgDataLen = value;
@@ -47,8 +45,7 @@ namespace PapiWrapper.Dps{
         public byte CfgAwaitResponse{
             get
             {
-                byte n = _cfgAwaitResponse;
-                return (n);
+                return _cfgAwaitResponse;
             }
             set{
                 _cfgAwaitResponse = value;
@@ -58,8 +55,7 @@ namespace PapiWrapper.Dps{
         public byte[] CfgData{
             get
             {
-                byte[] n = _cfgData;
-                return (n);
+                return _cfgData;
             }
             set{
                 _cfgData = value;

@@ -7,8 +7,7 @@ namespace PapiWrapper.Dps{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;

@@ -44,8 +44,7 @@ namespace PapiWrapper.Dps{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -55,8 +54,7 @@ namespace PapiWrapper.Dps{
         public byte SlaveState{
             get
             {
-                byte n = _slaveState;
-                return (n);
+                return _slaveState;
             }
             set{
                 _slaveState = value;
@@ -66,8 +64,7 @@ namespace PapiWrapper.Dps{
         public byte DiagState{
             get
             {
-                byte n = _diagState;
-                return (n);
+                return _diagState;
             }
             set{
                 _diagState = value;
@@ -77,8 +74,7 @@ namespace PapiWrapper.Dps{
         public ushort IdentNumber{
             get
             {
-                ushort n = _identNumber;
-                return (n);
+                return _identNumber;
             }
             set{
                 _identNumber = value;
@@ -88,8 +84,7 @@ namespace PapiWrapper.Dps{
         public byte NumberInputs{
             get
             {
-                byte n = _numberInputs;
-                return (n);
+                return _numberInputs;
             }
             set{
                 _numberInputs = value;
@@ -99,8 +94,7 @@ namespace PapiWrapper.Dps{
         public byte NumberOutputs{
             get
             {
-                byte n = _numberOutputs;
-                return (n);
+                return _numberOutputs;
             }
             set{
                 _numberOutputs = value;
@@ -110,8 +104,7 @@ namespace PapiWrapper.Dps{
         public byte SlaveAdd{
             get
             {
-                byte n = _slaveAdd;
-                return (n);
+                return _slaveAdd;
             }
             set{
                 _slaveAdd = value;
@@ -121,8 +114,7 @@ namespace PapiWrapper.Dps{
         public byte NonVolatileSlaveAdd{
             get
             {
-                byte n = _nonVolatileSlaveAdd;
-                return (n);
+                return _nonVolatileSlaveAdd;
             }
             set{
                 _nonVolatileSlaveAdd = value;
@@ -132,8 +124,7 @@ namespace PapiWrapper.Dps{
         public byte MasterAdd{
             get
             {
-                byte n = _masterAdd;
-                return (n);
+                return _masterAdd;
             }
             set{
                 _masterAdd = value;
@@ -143,8 +134,7 @@ namespace PapiWrapper.Dps{
         public byte BaudRate{
             get
             {
-                byte n = _baudRate;
-                return (n);
+                return _baudRate;
             }
             set{
                 _baudRate = value;
@@ -154,8 +144,7 @@ namespace PapiWrapper.Dps{
         public byte SyncEnabled{
             get
             {
-                byte n = _syncEnabled;
-                return (n);
+                return _syncEnabled;
             }
             set{
                 _syncEnabled = value;
@@ -165,8 +154,7 @@ namespace PapiWrapper.Dps{
         public byte FreezeEnabled{
             get
             {
-                byte n = _freezeEnabled;
-                return (n);
+                return _freezeEnabled;
             }
             set{
                 _freezeEnabled = value;
@@ -176,8 +164,7 @@ namespace PapiWrapper.Dps{
         public byte ClearData{
             get
             {
-                byte n = _clearData;
-                return (n);
+                return _clearData;
             }
             set{
                 _clearData = value;
@@ -187,8 +174,7 @@ namespace PapiWrapper.Dps{
         public byte PrmAwaitResponse{
             get
             {
-                byte n = _prmAwaitResponse;
-                return (n);
+                return _prmAwaitResponse;
             }
             set{
                 _prmAwaitResponse = value;
@@ -198,8 +184,7 @@ namespace PapiWrapper.Dps{
         public byte CfgAwaitResponse{
             get
             {
-                byte n = _cfgAwaitResponse;
-                return (n);
+                return _cfgAwaitResponse;
             }
             set{
                 _cfgAwaitResponse = value;
@@ -209,8 +194,7 @@ namespace PapiWrapper.Dps{
         public byte AwaitStartupInputs{
             get
             {
-                byte n = _awaitStartupInputs;
-                return (n);
+                return _awaitStartupInputs;
             }
             set{
                 _awaitStartupInputs = value;
@@ -223,8 +207,7 @@ namespace PapiWrapper.Dps{
         public byte[] Reserved{
             get
             {
-                byte[] n = _reserved;
-                return (n);
+                return _reserved;
             }
             set{
                 _reserved = value;

@@ -14,8 +14,7 @@ namespace PapiWrapper.Dps{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -25,8 +24,7 @@ namespace PapiWrapper.Dps{
         public short RemainingFrameMemory{
             get
             {
-                short n = _remainingFrameMemory;
-                return (n);
+                return _remainingFrameMemory;
             }
             set{
                 _remainingFrameMemory = value;

@@ -63,8 +63,7 @@ namespace PapiWrapper.Dps{
         public byte SlaveAdd {
             get
             {
-                byte n = _slaveAdd;
-                return (n);
+                return _slaveAdd;
             }
             set{
                 _slaveAdd = value;
@@ -74,8 +73,7 @@ namespace PapiWrapper.Dps{
         public byte MinTsdr{
             get
             {
-                byte n = _minTsdr;
-                return (n);
+                return _minTsdr;
             }
             set{
                 _minTsdr = value;
@@ -85,8 +83,7 @@ namespace PapiWrapper.Dps{
         public byte AutoCfgResponse{
             get
             {
-                byte n = _autoCfgResponse;
-                return (n);
+                return _autoCfgResponse;
             }
             set{
                 _autoCfgResponse = value;
@@ -96,8 +93,7 @@ namespace PapiWrapper.Dps{
         public byte AutoPrmResponse{
             get
             {
-                byte n = _autoPrmResponse;
-                return (n);
+                return _autoPrmResponse;
             }
             set{
                 _autoPrmResponse = value;
@@ -107,8 +103,7 @@ namespace PapiWrapper.Dps{
         public byte AutoStartupInputs{
             get
             {
-                byte n = _autoStartupInputs;
-                return (n);
+                return _autoStartupInputs;
             }
             set{
                 _autoStartupInputs = value;
@@ -118,8 +113,7 @@ namespace PapiWrapper.Dps{
         public byte SyncModeSupported{
             get
             {
-                byte n = _syncModeSupported;
-                return (n);
+                return _syncModeSupported;
             }
             set{
                 _syncModeSupported = value;
@@ -129,8 +123,7 @@ namespace PapiWrapper.Dps{
         public byte FreezeModeSupported{
             get
             {
-                byte n = _freezeModeSupported;
-                return (n);
+                return _freezeModeSupported;
             }
             set{
                 _freezeModeSupported = value;
@@ -140,8 +133,7 @@ namespace PapiWrapper.Dps{
         public byte SetSlaveAddSupported{
             get
             {
-                byte n = _setSlaveAddSupported;
-                return (n);
+                return _setSlaveAddSupported;
             }
             set{
                 _setSlaveAddSupported = value;
@@ -151,8 +143,7 @@ namespace PapiWrapper.Dps{
         public byte MaxInputDataLen{
             get
             {
-                byte n = _maxInputDataLen;
-                return (n);
+                return _maxInputDataLen;
             }
             set{
                 _maxInputDataLen = value;
@@ -162,8 +153,7 @@ namespace PapiWrapper.Dps{
         public byte MaxOutputDataLen{
             get
             {
-                byte n = _maxOutputDataLen;
-                return (n);
+                return _maxOutputDataLen;
             }
             set{
                 _maxOutputDataLen = value;
@@ -177,8 +167,7 @@ namespace PapiWrapper.Dps{
         public byte MaxCfgDataLen{
             get
             {
-                byte n = _maxCfgDataLen;
-                return (n);
+                return _maxCfgDataLen;
             }
             set{
                 _maxCfgDataLen = value;
@@ -188,8 +177,7 @@ namespace PapiWrapper.Dps{
         public byte MaxUsrPrmDataLen{
             get
             {
-                byte n = _maxUsrPrmDataLen;
-                return (n);
+                return _maxUsrPrmDataLen;
             }
             set{
                 _maxUsrPrmDataLen = value;
@@ -199,8 +187,7 @@ namespace PapiWrapper.Dps{
         public byte MaxExtDiagDataLen{
             get
             {
-                byte n = _maxExtDiagDataLen;
-                return (n);
+                return _maxExtDiagDataLen;
             }
             set{
                 _maxExtDiagDataLen = value;
@@ -210,8 +197,7 @@ namespace PapiWrapper.Dps{
         public byte MaxAddressDataLen{
             get
             {
-                byte n = _maxAddressDataLen;
-                return (n);
+                return _maxAddressDataLen;
             }
             set{
                 _maxAddressDataLen = value;
@@ -221,8 +207,7 @@ namespace PapiWrapper.Dps{
         public ushort IdentNumber{
             get
             {
-                ushort n = _identNumber;
-                return (n);
+                return _identNumber;
             }
             set{
                 _identNumber = value;
@@ -232,8 +217,7 @@ namespace PapiWrapper.Dps{
         public ushort UserWatchdogTimeout{
             get
             {
-                ushort n = _userWatchdogTimeout;
-                return (n);
+                return _userWatchdogTimeout;
             }
             set{
                 _userWatchdogTimeout = value;
@@ -243,8 +227,7 @@ namespace PapiWrapper.Dps{
         public byte[] Reserved{
             get
             {
-                byte[] n = _reserved;
-                return (n);
+                return _reserved;
             }
             set{
                 _reserved = value;
@@ -258,8 +241,7 @@ namespace PapiWrapper.Dps{
         public byte CfgDataLen{
             get
             {
-                byte n = _cfgDataLen;
-                return (n);
+                return _cfgDataLen;
             }
             set{
                 _cfgDataLen = value;
@@ -269,8 +251,7 @@ namespace PapiWrapper.Dps{
         public byte EnhancedInitDataLen{
             get
             {
-                byte n = _enhancedInitDataLen;
-                return (n);
+                return _enhancedInitDataLen;
             }
             set{
                 _enhancedInitDataLen = value;
@@ -283,8 +264,7 @@ namespace PapiWrapper.Dps{
         public byte[] CfgData{
             get
             {
-                byte[] n = _cfgData;
-                return (n);
+                return _cfgData;
             }
             set{
                 _cfgData = value;
@@ -294,8 +274,7 @@ namespace PapiWrapper.Dps{
         public byte[] EnhancedInitData{
             get
             {
-                byte[] n = _enhancedInitData;
-                return (n);
+                return _enhancedInitData;
             }
             set{
                 _enhancedInitData = value;

@@ -32,8 +32,7 @@ namespace PapiWrapper.Dps{
         public ushort Status{
             get
             {
-                ushort n = _status;
-                return (n);
+                return _status;
             }
             set{
                 _status = value;
@@ -46,8 +45,7 @@ namespace PapiWrapper.Dps{
         public byte UserPrmDataLen{
             get
             {
-                byte n = _userPrmDataLen;
-                return (n);
+                return _userPrmDataLen;
             }
             set{
                 _userPrmDataLen = value;
@@ -57,8 +55,7 @@ namespace PapiWrapper.Dps{
         public byte PrmAwaitResponse{
             get
             {
-                byte n = _prmAwaitResponse;
-                return (n);
+                return _prmAwaitResponse;
             }
             set{
                 _prmAwaitResponse = value;
@@ -68,8 +65,7 @@ namespace PapiWrapper.Dps{
         public byte StationStatus{
             get
             {
-                byte n = _stationStatus;
-                return (n);
+                return _stationStatus;
             }
             set{
                 _stationStatus = value;
@@ -79,8 +75,7 @@ namespace PapiWrapper.Dps{
         public byte WdFact1{
             get
             {
-                byte n = _wdFact1;
-                return (n);
+                return _wdFact1;
             }
             set{
                 _wdFact1 = value;
@@ -90,8 +85,7 @@ namespace PapiWrapper.Dps{
         public byte WdFact2{
             get
             {
-                byte n = _wdFact2;
-                return (n);
+                return _wdFact2;
             }
             set{
                 _wdFact2 = value;
@@ -101,8 +95,7 @@ namespace PapiWrapper.Dps{
         public byte MinTsdr{
             get
             {
-                byte n = _minTsdr;
-                return (n);
+                return _minTsdr;
             }
             set{
                 _minTsdr = value;
@@ -112,8 +105,7 @@ namespace PapiWrapper.Dps{
         public ushort IdentNumber{
             get
             {
-                ushort n = _identNumber;
-                return (n);
+                return _identNumber;
             }
             set{
                 _identNumber = value;
@@ -123,8 +115,7 @@ namespace PapiWrapper.Dps{
         public byte GroupIdent{
             get
             {
-                byte n = _groupIdent;
-                return (n);
+                return _groupIdent;
             }
             set{
                 _groupIdent = value;
@@ -134,8 +125,7 @@ namespace PapiWrapper.Dps{
         public byte[] UserPrmData{
             get
             {
-                byte[] n = _userPrmData;
-                return (n);
+                return _userPrmData;
             }
             set{
                 _userPrmData = value;

@@ -18,8 +18,7 @@ namespace PapiWrapper.Dps{
         public byte DiagState{
             get
             {
-                byte n = _diagState;
-                return (n);
+                return _diagState;
             }
             set{
                 _diagState = value;
@@ -33,8 +32,7 @@ namespace PapiWrapper.Dps{
         public byte ExtDiagDataLen{
             get
             {
-                byte n = _extDiagDataLen;
-                return (n);
+                return _extDiagDataLen;
             }
             set{
                 _extDiagDataLen = value;
@@ -44,8 +42,7 @@ namespace PapiWrapper.Dps{
         public byte[] ExtDiagData{
             get
             {
-                byte[] n = _extDiagData;
-                return (n);
+                return _extDiagData;
             }
             set{
                 _extDiagData = value;

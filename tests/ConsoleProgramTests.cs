@@ -73,7 +73,7 @@ namespace PapiTests
         [Fact]
         public void DpsDemoInitsItsSlaveShowsItsStatusAndReadsBackItsInputsAsOutputs()
         {
-            string output = Run("002_DpsDemo", "DpsDemo.exe", out int exitCode,
+            string output = Run("DpsDemo", "DpsDemo.exe", out int exitCode,
                 ("Rec RemMem", 's'), ("DiagState", 'i'), ("Data set", 'o'), ("1 / 2 / ", '\u001b'));
 
             foreach (string line in new[] { "Init Successful", "SlaveAdd: 5", "NumInputs: 5", "NumOutputs: 2", "1 / 2 / ", "ENDE ..." })
@@ -87,7 +87,7 @@ namespace PapiTests
         public void ConsoleApplication2ReadsItsEightBytesBackFromItsDataAreaAndFromItsOutputs()
         {
             const string sample = "1 / 255 / 2 / 3 / 1 / 255 / 2 / 3 / ";
-            string output = Run("004_ConsoleApplication2", "ConsoleApplication2.exe", out int exitCode,
+            string output = Run("ConsoleApplication2", "ConsoleApplication2.exe", out int exitCode,
                 ("Rec RemMem", 'f'), ("Data set", 'o'), (sample, 'e'), ("DiagState", 'd'), ("Data set", 'i'), (sample, '\u001b'));
 
             Assert.Equal(2, Regex.Matches(output, Regex.Escape(sample)).Count);

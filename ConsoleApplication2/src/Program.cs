@@ -125,8 +125,8 @@ namespace ConsoleApplication2
                     if (c.Key == ConsoleKey.F)
                     {
                         adr = 0;
-                        // This writes the same 8 sample bytes at address 0 in the DP slave IO image; the O key
-                        // reads back from that same area and address.
+                        // This writes the same 8 sample bytes at address 0 in the DP slave IO image;
+                        // the O key reads back from that same area and address.
                         _papi.SetData(boardNumber, (byte)DataImage.IdDPSlaveIo, adr, (ushort)sampleData.Length, sampleData);
                         Console.WriteLine("Data set --> State: " + state);
                     }
